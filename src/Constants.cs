@@ -149,3 +149,48 @@ namespace PhotoChemCAD
         public string type;
     }
 }
+
+namespace PhotoChemCAD
+{
+    /// <summary>
+    /// The unit and intensity codes of Constants as enums, so a settings index, a spectrum's unit
+    /// type and these members all take the same int.
+    /// </summary>
+    public static class PLTCConstants
+    {
+        public enum xUnitTypes
+        {
+            WAVELENGTH = Constants.SPECUNITwavelength,
+            WAVENUMBER = Constants.SPECUNITwavenumber,
+            FREQUENCY = Constants.SPECUNITfrequency,
+            ELECTRONVOLT = Constants.SPECUNITeV,
+            KILOCALORIEMOL = Constants.SPECUNITkcal,
+            AU = Constants.SPECUNITkk,
+            KILOJOULEMOL = Constants.SPECUNITkj
+        }
+
+        public enum yUnitTypes
+        {
+            RAW_INTENSITY = Constants.SPECINTENSITYUNITabs,
+            EPSILON = Constants.SPECINTENSITYUNITabsepsilon,
+            LOG10_INTENSITY = Constants.SPECINTENSITYUNITabslogepsilon,
+            A2EPSILON = Constants.SPECINTENSITYUNITemsfluorescence,
+            NORMALIZED_INTENSITY = Constants.SPECINTENSITYUNITprimaryunitscale,
+            NORMALIZED_EPSILON = Constants.SPECINTENSITYUNITsecondaryunitscale
+        }
+    }
+
+    public enum zaxisEMSscale
+    {
+        photonsPerNmStr = Constants.SPECINTENSITYUNITabsepsilon
+    }
+
+    /// <summary>
+    /// The values GetDatabaseType returns for the older and the current database format.
+    /// </summary>
+    public enum dbTypeIndex
+    {
+        PHOTOCHEMCADv2 = Constants.OLDDB,
+        NEWDB = Constants.NEWDB
+    }
+}

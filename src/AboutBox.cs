@@ -1,0 +1,12 @@
+using System;
+using System.Windows.Forms;
+
+namespace PhotoChemCAD
+{
+    public class AboutBox : Form
+    {
+        public AboutBox()
+        {
+        }
+    }
+}

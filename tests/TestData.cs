@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PhotoChemCAD.Tests
+{
+    /// <summary>
+    /// Files written for a test in a folder of its own, and access to the main form's handlers
+    /// as the menu and toolbar call them.
+    /// </summary>
+    static class TestData
+    {
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pcc-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Writes a Gaussian band sampled every nm, "x,y" a line, under a header line.
+        /// </summary>
+        public static string Gaussian(string dir, string name, float peak, float sigma, float height, float low = 300, float high = 700)
+        {
+            List<string> lines = new List<string> { "Wavelength,Intensity" };
+            for (float x = low; x <= high; x++)
+            {
+                double y = height * Math.Exp(-(x - peak) * (x - peak) / (2 * sigma * sigma));
+                lines.Add(x.ToString(CultureInfo.InvariantCulture) + "," + y.ToString("R", CultureInfo.InvariantCulture));
+            }
+            string path = Path.Combine(dir, name);
+            File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        public static PhotoChemCADMainForm NewMainForm()
+        {
+            PhotoChemCADMainForm form = new PhotoChemCADMainForm();
+            form.Show();
+            return form;
+        }
+
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        /// <summary>
+        /// Calls a private event handler of the form, as its menu item or button does.
+        /// </summary>
+        public static void Click(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+    }
+}
