@@ -484,7 +484,7 @@ namespace PhotoChemCAD
                      } while (quit == false);
                     }
             }
-            else if (this.bForward)
+            else if (this.bForward || this.bCalculatorOnly)
             {
                 float prefractionAbsorbance = 0;
                 for (int i = 0; i < Absorbances.Count; i++)
