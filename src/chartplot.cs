@@ -269,7 +269,7 @@ namespace PhotoChemCAD
             string ylab = "Intensity";
 
             // The full data X range is set first, and user settings replace it only when new
-            // settings change X. Without new settings, the settings take the data totals so later
+            // settings change X. Otherwise the settings take the data totals so later
             // axis marking shows the real range.
             myChart.SetRangeOfX(MainForm.myData.totalLowX, MainForm.myData.totalHighX);
 
@@ -277,7 +277,7 @@ namespace PhotoChemCAD
             {
                 myChart.SetRangeOfX(mySettings.xlow, mySettings.xhigh);
             }
-            if (!mySettings.bNewSettings)
+            if (!mySettings.bNewSettings || !mySettings.bChangeXValue)
             {
                 mySettings.xlow = MainForm.myData.totalLowX; mySettings.xhigh = MainForm.myData.totalHighX;
             }
@@ -307,6 +307,10 @@ namespace PhotoChemCAD
                     {
                         mySettings.radioGroupYidx = 8; mySettings.ylow = MainForm.myData.totalLowAbsY; mySettings.yhigh = MainForm.myData.totalHighAbsY;
                     }
+                    else if (!mySettings.bChangeYValue)
+                    {
+                        mySettings.ylow = MainForm.myData.totalLowAbsY; mySettings.yhigh = MainForm.myData.totalHighAbsY;
+                    }
                 }
                 else if (spe.SpecType == "Ems")
                 {
@@ -319,6 +323,10 @@ namespace PhotoChemCAD
                         // Without user settings, the emission Y unit index 12 and the emission
                         // data totals are written back the same way.
                         mySettings.radioGroup2ndYidx = 12; mySettings.y2ndlow = MainForm.myData.totalLowEmsY; mySettings.y2ndhigh = MainForm.myData.totalHighEmsY;
+                    }
+                    else if (!mySettings.bChange2ndYValue)
+                    {
+                        mySettings.y2ndlow = MainForm.myData.totalLowEmsY; mySettings.y2ndhigh = MainForm.myData.totalHighEmsY;
                     }
                 }
 
