@@ -510,8 +510,8 @@ namespace PhotoChemCAD
 		}
 
 		/// <summary>
-		/// Intersection: a row stays visible only if it has every listed name; row entries are not
-		/// trimmed here, so names after the separator with leading spaces never match.
+		/// Intersection: a row stays visible only if it has every listed name, compared trimmed as
+		/// in the union.
 		/// </summary>
 		public int HideNoMatchRowsIntersection(List<string> names, char sep, out int dbidx)
 		{
@@ -521,7 +521,7 @@ namespace PhotoChemCAD
             {
                 string str = this.Rows[j].Cells[5].Value.ToString();
                 string[] strs = str.Split(sep);
-                List<string> compoundName = strs.OfType<string>().ToList();
+                List<string> compoundName = strs.Select(s => s.Trim()).ToList();
                 bool flag = true;
                 for (int i = 0; i < names.Count; i++)
                 {
