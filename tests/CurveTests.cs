@@ -10,6 +10,7 @@ namespace PhotoChemCAD.Tests
     /// <summary>
     /// CURVES menu: blackbody, Gaussian, Lorentzian, spectrum simulation and spectrum math.
     /// </summary>
+    [DisposeForms]
     public class CurveTests
     {
         /// <summary>

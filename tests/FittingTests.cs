@@ -9,6 +9,7 @@ using Xunit;
 
 namespace PhotoChemCAD.Tests
 {
+    [DisposeForms]
     public class FittingTests
     {
         static double Band(float x, float peak)

@@ -9,6 +9,7 @@ using Xunit;
 
 namespace PhotoChemCAD.Tests
 {
+    [DisposeForms]
     public class GraphSettingTests
     {
         static T Get<T>(object target, string name)

@@ -10,6 +10,7 @@ namespace PhotoChemCAD.Tests
     /// opened as data files (epsilon and quantum yield 0, so both are typed in), against values
     /// worked out by hand.
     /// </summary>
+    [DisposeForms]
     public class ModuleTests
     {
         static Spectrum Open(PhotoChemCADMainForm form, string path, string type)

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace PhotoChemCAD.Tests
 {
+    [DisposeForms]
     public class PhotochemcadDataTests
     {
         static Spectrum Spec(string type, float minX, float maxX, float minY, float maxY)

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace PhotoChemCAD.Tests
 {
+    [DisposeForms]
     public class SpectraCoreTests
     {
         static PhotoChemCADMainForm FormWithSpectra(out string dir)

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Linq;
 using System.Windows.Forms;
+using Xunit.Sdk;
 
 namespace PhotoChemCAD.Tests
 {
@@ -69,6 +71,21 @@ namespace PhotoChemCAD.Tests
         {
             target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                 .Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+    }
+
+    /// <summary>
+    /// Disposes the windows a test left open, so that a later test's message loop does not paint
+    /// them.
+    /// </summary>
+    class DisposeFormsAttribute : BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo methodUnderTest)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
         }
     }
 }
