@@ -370,6 +370,8 @@ namespace PhotoChemCAD
 			cbCell.Value = false;
 			cbCell.FlatStyle = FlatStyle.Flat;
 			cbCell.Style.ForeColor = Color.DarkGray;
+			// Mono keeps no FlatStyle and draws every box alike; the gray cell shows it is off.
+			cbCell.Style.BackColor = Color.LightGray;
 			cell.ReadOnly = true;
 		}
 

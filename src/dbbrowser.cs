@@ -15,6 +15,7 @@ namespace PhotoChemCAD
     public PhotoChemCADMainForm MainForm;
     int currentDBidx;
     int _PreviousSelectedRowIndex = -1;
+    bool bRightClick;
     public bool bClosing;
       
     /// <summary>
@@ -158,9 +159,10 @@ namespace PhotoChemCAD
         DataGridViewCheckBoxCell cell = new DataGridViewCheckBoxCell();
         cell = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
-        // A flat check box marks a spectrum that is not available for this row, so clicking it
-        // does nothing.
-        if (cell.FlatStyle == FlatStyle.Flat) return;
+        // A dark-gray check box marks a spectrum that is not available for this row, so clicking
+        // it does nothing (Mono does not keep a cell's FlatStyle). Mono also raises this event for
+        // a right click, which CellMouseClick has handled.
+        if (cell.Style.ForeColor == Color.DarkGray || bRightClick) return;
         int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString());
         int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
@@ -397,10 +399,11 @@ namespace PhotoChemCAD
 
             StreamWriter Tex = t.CreateText();
 
-            // Each row's name in column 0 is written on its own line, so the file holds one
-            // compound per line.
+            // Each listed row's name in column 0 is written on its own line, so the file holds one
+            // compound per line; rows of the other databases are hidden and left out.
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
+                if (!dataGridView1.Rows[i].Visible) continue;
                 string celstr = dataGridView1.Rows[i].Cells[0].Value.ToString();
                 Tex.Write(celstr);
                 Tex.Write(Tex.NewLine);
@@ -480,6 +483,7 @@ namespace PhotoChemCAD
     {
         // A right click on either box ticks both spectra of the row at once; a left click is
         // handled by CellContentClick.
+        bRightClick = e.Button == MouseButtons.Right;
         if (e.Button != MouseButtons.Right) return; //only right click selects spectra
         if (e.RowIndex < 0) return;
         if (e.ColumnIndex != 1 && e.ColumnIndex != 2) return;
@@ -513,7 +517,7 @@ namespace PhotoChemCAD
             if (dbtype == "Abs")
             {
                 //spectrum abs
-                if (cell.FlatStyle != FlatStyle.Flat)
+                if (cell.Style.ForeColor != Color.DarkGray)
                 {
                     b = MainForm.AddToSelectedSpecForm(structureindex, compoundIndex, dbtype, 1);
                     if (b) cell.Value = true;
@@ -528,7 +532,7 @@ namespace PhotoChemCAD
 
                 // The emission box is tried on its own, so a missing absorption spectrum does not
                 // stop the emission one.
-                if (cellemission.FlatStyle != FlatStyle.Flat)
+                if (cellemission.Style.ForeColor != Color.DarkGray)
                 {
                     {
                         dbtype = dataGridView1.Columns[2].HeaderText;

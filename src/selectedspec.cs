@@ -111,6 +111,18 @@ namespace PhotoChemCAD
 				MainForm.DeleteSpecData( e.RowIndex ) ;
 			}
 		}
+		/// <summary>
+		/// Mono raises no CellClick for a row header, so a click on a "Remove" link is passed on
+		/// to it from here.
+		/// </summary>
+		private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
+		{
+			DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+			if (hit.Type == DataGridViewHitTestType.RowHeader && System.Type.GetType("Mono.Runtime") != null)
+			{
+				dataGridView1_CellClick(sender, new DataGridViewCellEventArgs(-1, hit.RowIndex));
+			}
+		}
 		public void DeleteOneRow(int index)
 		{
 			dataGridView1.deleteRow(index);
@@ -221,6 +233,7 @@ namespace PhotoChemCAD
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellClick += new DataGridViewCellEventHandler(this.dataGridView1_CellClick);
             this.dataGridView1.CellContentClick += new DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
+            this.dataGridView1.MouseClick += new MouseEventHandler(this.dataGridView1_MouseClick);
             // 
             // Column3
             // 
