@@ -161,7 +161,7 @@ namespace PhotoChemCAD
 
         // A dark-gray check box marks a spectrum that is not available for this row, so clicking
         // it does nothing (Mono does not keep a cell's FlatStyle). Mono also raises this event for
-        // a right click, which CellMouseClick has handled.
+        // a right click, which CellMouseClick has handled; the button is noted on mouse down.
         if (cell.Style.ForeColor == Color.DarkGray || bRightClick) return;
         int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString());
         int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
@@ -483,7 +483,6 @@ namespace PhotoChemCAD
     {
         // A right click on either box ticks both spectra of the row at once; a left click is
         // handled by CellContentClick.
-        bRightClick = e.Button == MouseButtons.Right;
         if (e.Button != MouseButtons.Right) return; //only right click selects spectra
         if (e.RowIndex < 0) return;
         if (e.ColumnIndex != 1 && e.ColumnIndex != 2) return;
@@ -548,6 +547,11 @@ namespace PhotoChemCAD
             }
         }
         }
+    }
+
+    private void dataGridView1_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+    {
+        bRightClick = e.Button == MouseButtons.Right;
     }
 
     private void btnClass_Click(object sender, EventArgs e)
@@ -718,6 +722,7 @@ namespace PhotoChemCAD
         this.dataGridView1.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellClick);
         this.dataGridView1.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
         this.dataGridView1.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseClick);
+        this.dataGridView1.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDown);
         // 
         // Column1
         // 

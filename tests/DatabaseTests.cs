@@ -135,8 +135,9 @@ namespace PhotoChemCAD.Tests
         {
             PhotoChemCADMainForm form = Opened(false, out _);
 
-            // Mono raises CellMouseClick and then CellContentClick for a right click on a box.
+            // Mono raises CellMouseDown, CellMouseClick and then CellContentClick for a right click.
             MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0);
+            Call(Browser(form), "dataGridView1_CellMouseDown", null, new DataGridViewCellMouseEventArgs(1, 1, 0, 0, right));
             Call(Browser(form), "dataGridView1_CellMouseClick", null, new DataGridViewCellMouseEventArgs(1, 1, 0, 0, right));
             Tick(form, 1, 1);
 
