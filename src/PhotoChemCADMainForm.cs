@@ -1595,7 +1595,10 @@ namespace PhotoChemCAD
         {
             string target = "http://www.spectra-home.example/";
 
-            Process.Start(target);
+            if (Type.GetType("Mono.Runtime") != null)
+                Process.Start("xdg-open", target);
+            else
+                Process.Start(target);
         }
         private void acknowlegementToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -161,6 +163,28 @@ namespace PhotoChemCAD.Tests
             FormClosingEventArgs e = new FormClosingEventArgs(CloseReason.UserClosing, false);
             TestData.Call(form, "PhotoChemCADMainForm_FormClosing", null, e);
             Assert.False(e.Cancel);
+        }
+
+        [Fact]
+        public void OnlineItemHandsTheSiteToTheBrowser()
+        {
+            string dir = TestData.NewFolder();
+            string seen = Path.Combine(dir, "url.txt");
+            string browser = Path.Combine(dir, "xdg-open");
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > \"" + seen + ".part\" && mv \"" + seen + ".part\" \"" + seen + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                TestData.Click(new PhotoChemCADMainForm(), "photoChemCADOnlineToolStripMenuItem_Click");
+                for (int i = 0; i < 100 && !File.Exists(seen); i++) Thread.Sleep(50);
+                Assert.Equal("http://www.spectra-home.example/", File.ReadAllText(seen).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }
