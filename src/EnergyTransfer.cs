@@ -501,6 +501,8 @@ namespace PhotoChemCAD
                 }
             }
 
+            m_sResult[0] = Absorbances.Count.ToString();
+            m_sResult[1] = newTotalQY.ToString();
             bRan = true;
         }
 
@@ -564,8 +566,6 @@ namespace PhotoChemCAD
                 }
 
                 sw.Write(sw.NewLine);
-                // m_sResult is never filled here, so these lines contain only the labels unless
-                // the values are assigned elsewhere.
                 for (int j = 0; j < ss.Length; j++)
                 {
                     sw.Write(ss[j] + "," + m_sResult[j]);

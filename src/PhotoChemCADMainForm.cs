@@ -1197,7 +1197,7 @@ namespace PhotoChemCAD
                         lsq = resSpec.computeSumSquareIntensity();
                         
                         string res = "";
-                        res += "LSQ: " + lsq.ToString("0.##E") + Environment.NewLine;
+                        res += "LSQ: " + lsq.ToString("0.##E+0") + Environment.NewLine;
                         for (int i = 1; i < retlist.Count - 1; i++)
                         {
                             res += "T" + i.ToString() + ": " + pTlist[i - 1].ToString("f1") + Environment.NewLine;

@@ -118,6 +118,7 @@ namespace PhotoChemCAD.Tests
             Assert.Equal(0.5f, et.pFractions[1], 5);
             Assert.Equal(0.6875f, et.newTotalQY, 5);
             Assert.Equal("0.50000", grid.Rows[1].Cells[5].Value);
+            Assert.Equal(new[] { "2", "0.6875" }, (string[])TestData.Field(et, "m_sResult"));
             Assert.True(et.bForwardAnalysis);
         }
 
