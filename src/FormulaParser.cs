@@ -25,8 +25,8 @@ namespace PhotoChemCAD
 
             foreach (string orgChem in formula.Split(delimiterChars))
             {
-                // Searching from k, which is just past the previous match, keeps a repeated term
-                // from matching an earlier occurrence of the same text.
+                // Searching from k, which is just past the previous match and its delimiter, keeps a
+                // repeated term from matching an earlier occurrence of the same text.
                 k = formula.IndexOf(orgChem, k);
 
                 // k is never below 0 for a piece that came from the split, so k > 0 always has a
@@ -39,7 +39,7 @@ namespace PhotoChemCAD
                 {
                     tempStr = tempStr + orgChem + "@";
                 }
-                k++;
+                k += orgChem.Length + 1;
             }
             return tempStr;
         }
@@ -143,7 +143,7 @@ namespace PhotoChemCAD
 
 
                     // If nothing follows the '/', the numerator alone becomes the coefficient.
-                    coefficient = float.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    coefficient = double.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                     if (chDenominator == "/" && cNum.Length > 0)
                     {
                         // This path needs an integer numerator. "1.5/2" would make int.Parse
@@ -159,9 +159,8 @@ namespace PhotoChemCAD
 
                 j++;
             }
-            // coefficient.ToString uses the current culture, so a decimal comma is possible. That
-            // comma would collide with the ',' separator.
-            return chInUnit + "," + coefficient.ToString() + "," + opSign;
+            // The coefficient keeps a '.' decimal point in any culture, so the ',' only separates.
+            return chInUnit + "," + coefficient.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + opSign;
         }
 
         /// <summary>
@@ -259,7 +258,7 @@ namespace PhotoChemCAD
                     }
 
 
-                    coefficient = float.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    coefficient = double.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                     if (chDenominator == "/" && cNum.Length > 0)
                     {
                         coefficient = int.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / double.Parse(cNum, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
@@ -271,7 +270,7 @@ namespace PhotoChemCAD
             }
             // For example, "-2H" gives "H,-2".
             coefficient = coefficient * sign;
-            return chInUnit + "," + coefficient.ToString();
+            return chInUnit + "," + coefficient.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -332,6 +333,8 @@ namespace PhotoChemCAD
 
             for (int ipt = 0; ipt < npoint; ipt++)
             {
+                if (m_pointArray[ipt].X < min || m_pointArray[ipt].X > max)
+                    continue;
                 sum += m_pointArray[ipt].Y * m_pointArray[ipt].Y;
             }
             return (sum);
@@ -404,16 +407,16 @@ namespace PhotoChemCAD
         {
             int count = m_pointArray.Count;
             FileInfo fileInfo = new FileInfo(filename);
-            // CreateText overwrites any existing file. X and Y are written in the current culture,
-            // so a comma decimal separator breaks the CSV columns.
+            // CreateText overwrites any existing file. X and Y are written with a '.' decimal point
+            // in any culture, so the comma only separates the columns.
             StreamWriter sw = fileInfo.CreateText();
             try
             {
                 for (int i = 0; i < count; i++)
                 {
                     string x, y;
-                    x = m_pointArray[i].X.ToString();
-                    y = m_pointArray[i].Y.ToString();
+                    x = m_pointArray[i].X.ToString(CultureInfo.InvariantCulture);
+                    y = m_pointArray[i].Y.ToString(CultureInfo.InvariantCulture);
                     // The line break goes before each row after the first, so the file has no
                     // trailing newline.
                     if (i > 0)
@@ -426,6 +429,7 @@ namespace PhotoChemCAD
             {
                 if (sw != null)
                     sw.Close();
+                throw;
             }
             sw.Close();
         }
@@ -455,7 +459,7 @@ namespace PhotoChemCAD
                     newValue = 28666.986f / oldValue;
                     break;
                 case (int)PLTCConstants.xUnitTypes.KILOJOULEMOL:      // kJ/mol
-                    newValue = 14413.044f / oldValue;
+                    newValue = 119626.57f / oldValue;
                     break;
                 case (int)PLTCConstants.xUnitTypes.AU:
                     newValue = 1.2e5f / oldValue;
@@ -645,8 +649,8 @@ namespace PhotoChemCAD
                 }
                 else if (xUnitType == (int)PLTCConstants.xUnitTypes.WAVELENGTH)              // wavelength
                 {
-                    // The last clipped step still uses the full interval as its width.
-                    interval2 = interval;
+                    // The last step is clipped to end, so its width is y2 - y1.
+                    interval2 = y2 - y1;
                 }
                 else
                     return 0;
@@ -664,12 +668,12 @@ namespace PhotoChemCAD
         {
             xShift += shift_X;
             yShift += shift_Y;
+            this.yScale *= yScale;
             minX += shift_X;
             maxX += shift_X;
-            // The scale changes only the min/max values, not the points, and xShift/yShift build
-            // up while yScale is not stored.
-            minY = minY * yScale + shift_Y;
-            maxY = maxY * yScale + shift_Y;
+            // The y offset is added before scaling, so that RestoreSpectrum undoes both.
+            minY = (minY + shift_Y) * yScale;
+            maxY = (maxY + shift_Y) * yScale;
             fWavelength += shift_X;
 
             PointF p;
@@ -677,7 +681,7 @@ namespace PhotoChemCAD
             {
                 p = m_pointArray[i];
                 p.X += shift_X;
-                p.Y += shift_Y;
+                p.Y = (p.Y + shift_Y) * yScale;
                 m_pointArray[i] = p;
             }
         }
@@ -742,7 +746,8 @@ namespace PhotoChemCAD
             float currentLeftHalfPosition = 0, currentRightHalfPosition = 0;
             float currentHalf = currentV / 2;
 
-            i = startIndex;
+            // Starting one past the peak, the first pair checked is the peak and its neighbour.
+            i = startIndex + 1;
             bool leftHalfFound = false;
             while (!leftHalfFound)
             {
@@ -765,7 +770,7 @@ namespace PhotoChemCAD
                 }
             }
             // find Half position on the right size
-            i = startIndex;
+            i = startIndex - 1;
             bool rightHalfFound = false;
             while (!rightHalfFound)
             {

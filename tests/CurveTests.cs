@@ -169,31 +169,35 @@ namespace PhotoChemCAD.Tests
             PhotoChemCADMainForm form = TestData.NewMainForm();
             form.AddToSelectedSpecForm(TestData.Gaussian(dir, "a.abs.txt", 450, 20, 0.8f), "Abs");
             form.AddToSelectedSpecForm(TestData.Gaussian(dir, "b.abs.txt", 520, 25, 0.5f), "Abs");
+            form.AddToSelectedSpecForm(TestData.Gaussian(dir, "c.abs.txt", 600, 0.3f, 1), "Abs");
             Spectrum a = form.myData.SelectedSpectra[0], b = form.myData.SelectedSpectra[1];
 
-            Answer<SpectrumMath>(form, "toolStripSpecGenerator_Click", d => Set(d, "txtFormulas", "A+2B\r\n1/2A-B"));
+            Answer<SpectrumMath>(form, "toolStripSpecGenerator_Click", d => Set(d, "txtFormulas", "A+2B\r\n1/2A-B\r\nC"));
 
-            Assert.Equal(4, form.myData.SelectedSpectra.Count);
-            Spectrum sum = form.myData.SelectedSpectra[2], diff = form.myData.SelectedSpectra[3];
+            Assert.Equal(6, form.myData.SelectedSpectra.Count);
+            Spectrum sum = form.myData.SelectedSpectra[3], diff = form.myData.SelectedSpectra[4];
             Assert.Equal("(A+2B) spec", sum.cName);
             Assert.Equal("(1/2A-B) spec", diff.cName);
             Assert.Equal(a.GetIntensity(480) + 2 * b.GetIntensity(480), Y(sum, 480), 5);
             Assert.Equal(0.5f * a.GetIntensity(480) - b.GetIntensity(480), Y(diff, 480), 5);
             Assert.Equal(520, sum.fWavelength);
+            // A band whose neighbours are already below half height still has its peak found.
+            Assert.Equal(600, form.myData.SelectedSpectra[5].fWavelength);
         }
 
         [Fact]
         public void FormulaTermsCarryRowAndTypeAndRangeIsOrdered()
         {
             SpectrumMath d = new SpectrumMath(new List<string> { "A (Abs)", "B (Ems)" }, 300, 700);
-            Set(d, "txtFormulas", "1/2A-B\r\n\r\n B + 3A ");
+            Set(d, "txtFormulas", "1/2A-B\r\n\r\n B + 3A \r\nA+2B-B");
             Set(d, "txtLow", "650");
             Set(d, "txtHigh", "350");
 
-            Assert.Null(Call(d, "ReadInput"));
-            Assert.Equal(new[] { "1/2A-B", "B + 3A" }, d.userFormulas);
+            Assert.Null(TestData.InCulture("de-DE", () => Call(d, "ReadInput")));
+            Assert.Equal(new[] { "1/2A-B", "B + 3A", "A+2B-B" }, d.userFormulas);
             Assert.Equal(new[] { "A,0.5,,0,Abs", "B,1,-,1,Ems" }, d.formulas[0]);
             Assert.Equal(new[] { "B,1,,1,Ems", "A,3,+,0,Abs" }, d.formulas[1]);
+            Assert.Equal(new[] { "A,1,,0,Abs", "B,2,+,1,Ems", "B,1,-,1,Ems" }, d.formulas[2]);
             Assert.Equal(350, d.low);
             Assert.Equal(650, d.high);
         }

@@ -87,6 +87,12 @@ namespace PhotoChemCAD.Tests
             Assert.Equal("Wavelength (nm)", settings.xlabel);
             Assert.InRange(r[0], 312.4f, 312.6f);
             Assert.InRange(r[2], 449.5f, 450.5f);
+
+            // 312.5 nm is 382.8 kJ/mol.
+            settings = OpenSettings(form);
+            Get<ComboBox>(settings, "cmbXUnit").SelectedIndex = 6;
+            Assert.Equal("382.805", Get<TextBox>(settings, "txtXHigh").Text);
+            settings.Hide();
         }
 
         [Fact]

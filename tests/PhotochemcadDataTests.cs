@@ -30,6 +30,29 @@ namespace PhotoChemCAD.Tests
             Assert.Equal(0.9f, spec.maxY);
             Assert.Equal(400, spec.fWavelength);
             Assert.Equal(path, spec.cDataFile);
+
+            // A spectrum saved where the decimal separator is a comma reads back the same.
+            string saved = Path.Combine(dir, "saved.abs.txt");
+            TestData.InCulture("de-DE", () => { spec.SaveSpectrum(saved); return 0; });
+            Spectrum back = new Spectrum();
+            Assert.True(data.LoadSpecData(saved, back));
+            Assert.Equal(spec.m_pointArray, back.m_pointArray);
+        }
+
+        [Fact]
+        public void SumsAndAreasKeepToTheirRangeAndAShiftIsUndone()
+        {
+            Spectrum spec = new Spectrum();
+            Assert.True(new PhotochemcadData().LoadSpecData(TestData.Gaussian(TestData.NewFolder(), "a.abs.txt", 450, 20, 1), spec));
+
+            Assert.Equal(1, spec.computeSumSquareIntensity(449.5f, 450.5f), 5);
+            // 450 to 450.25 in steps of 0.1: the last step is 0.05 wide.
+            Assert.Equal(0.25f, spec.GetSelectedArea(450, 450.25f, 0.1f, (int)PLTCConstants.xUnitTypes.WAVELENGTH), 3);
+
+            spec.ShiftXY(10, 1, 2);
+            Assert.Equal(new[] { 4f, 4f }, new[] { spec.maxY, spec.GetIntensity(460) });
+            spec.RestoreSpectrum();
+            Assert.Equal(new[] { 1f, 1f }, new[] { spec.maxY, spec.GetIntensity(450) });
         }
 
         [Fact]

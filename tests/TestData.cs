@@ -38,6 +38,18 @@ namespace PhotoChemCAD.Tests
             return path;
         }
 
+        /// <summary>
+        /// Runs f with the current culture set to the named one, such as "de-DE" with its decimal
+        /// comma.
+        /// </summary>
+        public static T InCulture<T>(string name, Func<T> f)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try { return f(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         public static PhotoChemCADMainForm NewMainForm()
         {
             PhotoChemCADMainForm form = new PhotoChemCADMainForm();
