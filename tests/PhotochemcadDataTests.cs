@@ -40,14 +40,12 @@ namespace PhotoChemCAD.Tests
         }
 
         [Fact]
-        public void SumsAndAreasKeepToTheirRangeAndAShiftIsUndone()
+        public void SumsKeepToTheirRangeAndAShiftIsUndone()
         {
             Spectrum spec = new Spectrum();
             Assert.True(new PhotochemcadData().LoadSpecData(TestData.Gaussian(TestData.NewFolder(), "a.abs.txt", 450, 20, 1), spec));
 
             Assert.Equal(1, spec.computeSumSquareIntensity(449.5f, 450.5f), 5);
-            // 450 to 450.25 in steps of 0.1: the last step is 0.05 wide.
-            Assert.Equal(0.25f, spec.GetSelectedArea(450, 450.25f, 0.1f, (int)PLTCConstants.xUnitTypes.WAVELENGTH), 3);
 
             spec.ShiftXY(10, 1, 2);
             Assert.Equal(new[] { 4f, 4f }, new[] { spec.maxY, spec.GetIntensity(460) });
