@@ -34,7 +34,7 @@ namespace PhotoChemCAD
         string[] tableheaders = new string[] {"Component", "Epsilon", "Fractional Epsilon", "Quantum Yield", "Transfer Efficiency", "Actual Quantum Yield" };
         int[] scanCalculatorCols = new int[] {1, 3, 4};
         int[] scanForwardCols = new int[] { 1, 3, 4 };
-        int[] scanReverseCols = new int[] { 1, 3 };
+        int[] scanReverseCols = new int[] { 1, 3, 4 };
 
         public int startPosition;
 
@@ -103,6 +103,12 @@ namespace PhotoChemCAD
             FractionAbsorbances.Clear();
             TransferEfficiency.Clear();
             ActualQs.Clear();
+            pFractions.Clear();
+            pTs.Clear();
+            bestTenTsets.Clear();
+            newTotalQY = 0;
+            bRan = false;
+            simplex = new FlexibleSimplex();
         }
 
         private void ComputeParameters()
@@ -193,7 +199,7 @@ namespace PhotoChemCAD
             if (bReverse)
             {
                 r = this.dataGridView1.ScanDataTable(scanReverseCols);
-                msg = "1,3";
+                msg = "1,3,4";
             }
             else
             {
@@ -248,7 +254,13 @@ namespace PhotoChemCAD
                         continue;
                     }
 
-                    m_pWaves.Add(float.Parse(line, NumberFormatInfo.InvariantInfo));
+                    float wave;
+                    if (!float.TryParse(line, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out wave))
+                    {
+                        MessageBox.Show("Can't read the selected wavelength " + line);
+                        return;
+                    }
+                    m_pWaves.Add(wave);
                 }
 
                 m_numVars = this.Index.Count - 1;
@@ -280,9 +292,7 @@ namespace PhotoChemCAD
                 }
 
                 float maxi = 0.0F;
-                // This reads SelectedSpectra[0] directly, not SelectedSpectra[Index[0]], which is
-                // the entry normalized above.
-                s = myData.SelectedSpectra[0];
+                s = myData.SelectedSpectra[this.Index[0]];
 
                 for (int i = 0; i < m_numWaves; i++)
                 {
@@ -298,8 +308,7 @@ namespace PhotoChemCAD
                 simplex.m_numVars = m_numVars;
 
                 // The tolerance is scaled to the composite's peak intensity so that convergence
-                // does not depend on the spectrum's units. Because it multiplies the stored value,
-                // each run compounds on the previous scaling.
+                // does not depend on the spectrum's units.
                 if (maxi > 0) simplex.tolerance *= maxi;
 
                 int last = 1;
@@ -412,6 +421,7 @@ namespace PhotoChemCAD
                             {
                                 b = start;
                                 anLoops[numLoops - 1] = start;
+                                funcVals[numLoops - 1] = (start) / 10.0f;
                                 // Carry propagation: each counter that is already at its limit
                                 // resets to start, and the first one below its limit takes the
                                 // increment.
@@ -431,20 +441,22 @@ namespace PhotoChemCAD
 
                         //new Qs have been determined.  Now evaluate the LSQ
                         float prefractionAbsorbance = 0;
+                        ActualQs.Clear();
+                        newTotalQY = 0;
                         for (int i = 0; i < Absorbances.Count; i++)
                         {
-                            // Every pass of this search reuses the table's TransferEfficiency
-                            // values, not funcVals, so ActualQs and newTotalQY keep growing across
-                            // iterations; funcVals only reach the cost function.
-                            float an = (FractionAbsorbances[i] + prefractionAbsorbance) * QuantumYields[i] * (1 - TransferEfficiency[i]);
-                            prefractionAbsorbance = (prefractionAbsorbance + FractionAbsorbances[i]) * TransferEfficiency[i];
+                            // Each pass takes its T values from the grid point; components beyond
+                            // the grid have T = 0.
+                            float t = i < numLoops ? funcVals[i] : 0;
+                            float an = (FractionAbsorbances[i] + prefractionAbsorbance) * QuantumYields[i] * (1 - t);
+                            prefractionAbsorbance = (prefractionAbsorbance + FractionAbsorbances[i]) * t;
                             ActualQs.Add(an);
                             newTotalQY += an;
                         }
 
                         // The cost is computed for the current grid point; funcVals holds the five
                         // loop counters scaled to 0..1 in steps of 0.1.
-                        float calclsq = (float)simplex.EnergyTransferCostFunction(funcVals, FractionAbsorbances, ActualQs, true);
+                        float calclsq = (float)simplex.EnergyTransferCostFunction(funcVals, FractionAbsorbances, QuantumYields, true);
 
                         if (calclsq < bestLsq)
                         {
@@ -515,7 +527,7 @@ namespace PhotoChemCAD
             float w = -1;
 
             try {
-                w = float.Parse(this.txtExcitationWavelength.Text, NumberFormatInfo.InvariantInfo);
+                w = float.Parse(this.txtExcitationWavelength.Text, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
             } catch {
                 MessageBox.Show("Can't get excitation wavelength");
                 return -1;
@@ -579,8 +591,8 @@ namespace PhotoChemCAD
                     List<String> row = lst[i];
                     String line = "";
                     for (int j = 0; j < row.Count; j++) {
-                        // Cells are joined with commas and are not quoted, so a component name
-                        // that contains a comma shifts the columns in the CSV.
+                        // The component name is quoted when it holds a comma or a quote.
+                        if (j == 1 && row[j].IndexOfAny(new char[] { ',', '"' }) >= 0) row[j] = "\"" + row[j].Replace("\"", "\"\"") + "\"";
                         if (j == row.Count - 1)
                         {
                             line += row[j];

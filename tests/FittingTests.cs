@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -43,6 +44,16 @@ namespace PhotoChemCAD.Tests
         static object Call(object target, string method)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+        }
+
+        // Runs act while a timer answers each modal window it opens (a message box or a file dialog).
+        static void Answering(Action<Form> answer, Action act)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) answer(f); };
+            timer.Start();
+            act();
+            timer.Dispose();
         }
 
         [Fact]
@@ -120,6 +131,10 @@ namespace PhotoChemCAD.Tests
             Assert.Equal("0.50000", grid.Rows[1].Cells[5].Value);
             Assert.Equal(new[] { "2", "0.6875" }, (string[])TestData.Field(et, "m_sResult"));
             Assert.True(et.bForwardAnalysis);
+            // A second Run gives the same results, not doubled ones.
+            TestData.Click(et, "btnFinish_Click");
+            Assert.Equal(new[] { 0.1875f, 0.5f }, et.pFractions.ToArray(), new Near(1e-5f));
+            Assert.Equal(0.6875f, et.newTotalQY, 5);
         }
 
         [Fact]
@@ -128,7 +143,7 @@ namespace PhotoChemCAD.Tests
             EnergyTransfer et = new EnergyTransfer(new List<int>(), new PhotochemcadData());
             et.bCalculatorOnly = true;
             DataGridView grid = Get<DataGridView>(et, "dataGridView1");
-            grid.Rows.Add("donor", "", null, "0.5", "0");
+            grid.Rows.Add("donor, A", "", null, "0.5", "0");
             grid.Rows.Add("acceptor", "", null, "0.8", "0");
             FillForwardRows(grid);
 
@@ -137,6 +152,10 @@ namespace PhotoChemCAD.Tests
             Assert.Equal("0.25", grid.Rows[1].Cells[2].Value);
             Assert.Equal(0.1875f, et.pFractions[0], 5);
             Assert.Equal("0.50000", grid.Rows[1].Cells[5].Value);
+            // The name with a comma is quoted in the saved table.
+            string csv = Path.Combine(TestData.NewFolder(), "et.csv");
+            Answering(f => { foreach (Control c in f.Controls) if (c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")) c.Text = csv; f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick(); }, () => TestData.Click(et, "btnSave_Click"));
+            Assert.Contains(",\"donor, A\",3,0.75,", File.ReadAllText(csv));
             TestData.Click(et, "btnOK_Click");
             Assert.Equal(DialogResult.OK, et.DialogResult);
         }
@@ -148,6 +167,7 @@ namespace PhotoChemCAD.Tests
             // 0.352 by the chain; the array emits their sum of the unit-area components.
             string dir = TestData.NewFolder();
             PhotochemcadData data = new PhotochemcadData();
+            Add(data, dir, "other.ems.txt", "Ems", x => Band(x, 650));
             Add(data, dir, "array.ems.txt", "Ems", x => 0.1 * Band(x, 450) + 0.216 * Band(x, 520) + 0.352 * Band(x, 600)).fQuantumYield = 0.668f;
             float[] peaks = { 450, 520, 600 }, qs = { 0.5f, 0.6f, 0.8f };
             for (int i = 0; i < 3; i++)
@@ -156,7 +176,7 @@ namespace PhotoChemCAD.Tests
                 Add(data, dir, "c" + i + ".ems.txt", "Ems", x => Band(x, peak)).fQuantumYield = qs[i];
             }
             data.NormalizeAllEMS();
-            EnergyTransfer et = new EnergyTransfer(new List<int> { 0, 1, 2, 3 }, data);
+            EnergyTransfer et = new EnergyTransfer(new List<int> { 1, 2, 3, 4 }, data);
             TestData.Click(et, "radopReverseT0_Click");
             DataGridView grid = Get<DataGridView>(et, "dataGridView1");
             string[] es = { "5", "3", "2" };
@@ -168,6 +188,23 @@ namespace PhotoChemCAD.Tests
             Assert.Equal(new[] { 0.1f, 0.216f, 0.352f }, et.pFractions.ToArray(), new Near(1e-3f));
             Assert.Equal(0.668f, et.newTotalQY, 3);
             Assert.False(et.bForwardAnalysis);
+            // A second Run neither adds to the results nor scales the tolerance again.
+            float tolerance = Get<FlexibleSimplex>(et, "simplex").tolerance;
+            TestData.Click(et, "btnFinish_Click");
+            Assert.Equal(new[] { 0.6f, 0.4f, 0f }, et.pTs.ToArray(), new Near(1e-3f));
+            Assert.Equal(0.668f, et.newTotalQY, 3);
+            Assert.Equal(tolerance, Get<FlexibleSimplex>(et, "simplex").tolerance);
+            // The factorial search evaluates each grid point once, with its own T values.
+            et.bReverse = false;
+            et.bFactorial = true;
+            TestData.Click(et, "btnFinish_Click");
+            Assert.Equal(3, Get<List<float>>(et, "ActualQs").Count);
+            Assert.Contains(et.bestTenTsets, t => Math.Abs(t[0] - 0.6f) < 1e-3 && Math.Abs(t[1] - 0.4f) < 1e-3);
+            // A wavelength that is not a number gives a message, not an exception.
+            bool told = false;
+            Get<TextBox>(et, "txtSelectedWavelength").Text = "450,5\r\n520\r\n600\r\n55O";
+            Answering(f => { told = true; f.Close(); }, () => TestData.Click(et, "btnFinish_Click"));
+            Assert.True(told);
         }
 
         class Near : IEqualityComparer<float>
