@@ -221,6 +221,7 @@ namespace PhotoChemCAD
                     myPen = new Pen(vl.color, vl.thickness);
                     float x1 = Spectrum.ConvertEnergyUnit(spec.xUnitType, vl.peak);
                     DrawVerticalLine(g, x1, vl.heigth, myPen);
+                    myPen.Dispose();
                 }
                 return;
             }
@@ -275,7 +276,7 @@ namespace PhotoChemCAD
             g.DrawLine(pen, new Point(t2.X, t1.Y), t2);
             g.DrawLine(pen, t2, new Point(t1.X, t2.Y));
             g.DrawLine(pen, new Point(t1.X, t2.Y), t1);
-
+            pen.Dispose();
         }
         /// <summary>
         /// Returns the index of the nearest recorded curve and its data point at the click, or -1
@@ -460,7 +461,7 @@ namespace PhotoChemCAD
         }
         /// <summary>
         /// Returns the power of ten that brings |number| up to 1 or more. For example, 0.005 gives
-        /// 0.001. Numbers of 1 or more give 1.
+        /// 0.001. Numbers of 1 or more, and zero, give 1.
         /// </summary>
         double GetDividor(double number)
         {
@@ -468,7 +469,7 @@ namespace PhotoChemCAD
             double ss = number;
             double result = 1.0;
 
-            for (double t = 1.0; t > ss; ss = ss * 10.0)
+            for (double t = 1.0; t > ss && ss > 0.0; ss = ss * 10.0)
             {
                 result /= (10.0);
             }
@@ -609,6 +610,8 @@ namespace PhotoChemCAD
 
             // Clears any transform, so a rotation left by MarkAxisY cannot affect later drawing.
             g.ResetTransform();
+            pen.Dispose();
+            pen1.Dispose();
         }
         /// <summary>
         /// Draws the secondary axis above the frame. Ticks sit at the same pixel positions as the
@@ -698,6 +701,8 @@ namespace PhotoChemCAD
             g.DrawString(xlabel, this.xyHeadersFont, Brushes.Black, centX - size1.Width / 2, t1.Y - size1.Height * 2 - 5);
 
             g.ResetTransform();
+            pen.Dispose();
+            pen1.Dispose();
 
         }
 
@@ -824,6 +829,7 @@ namespace PhotoChemCAD
             g.DrawString(ylabel, xyHeadersFont, Brushes.Black, 0, 0);
 
             g.ResetTransform();
+            pen.Dispose();
         }
 
         /// <summary>

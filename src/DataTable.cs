@@ -287,9 +287,11 @@ namespace PhotoChemCAD
 			}
             // A 1x1 bitmap gives a Graphics to measure text with; the header is made twice the
             // width of "Remove" so the letter suffix fits.
-            using (Graphics graphics = Graphics.FromImage(new Bitmap(1, 1)))
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font font = new Font("Segoe UI", 11, FontStyle.Regular, GraphicsUnit.Point))
             {
-                SizeF size = graphics.MeasureString("Remove", new Font("Segoe UI", 11, FontStyle.Regular, GraphicsUnit.Point));
+                SizeF size = graphics.MeasureString("Remove", font);
                 this.RowHeadersWidth = 2 * (int)size.Width;
             }
             ResizeAllColumns();
@@ -312,9 +314,11 @@ namespace PhotoChemCAD
 				this.Rows[i].HeaderCell.Value = "Remove "+ (char)(i+ch);
 				this.Rows[i].Cells[0].Value = "List";
 			}
-            using (Graphics graphics = Graphics.FromImage(new Bitmap(1, 1)))
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font font = new Font("Segoe UI", 11, FontStyle.Regular, GraphicsUnit.Point))
             {
-                SizeF size = graphics.MeasureString("Remove", new Font("Segoe UI", 11, FontStyle.Regular, GraphicsUnit.Point));
+                SizeF size = graphics.MeasureString("Remove", font);
                 this.RowHeadersWidth = 2 * (int)size.Width;
             }
             ResizeAllColumns();
@@ -343,14 +347,14 @@ namespace PhotoChemCAD
 				this.Rows[i + off].Cells[5].Value = astr1[i];
 				this.Rows[i + off].Cells[6].Value = (10000 + i + off + 1).ToString();
 
-				// No "1," disables the checkbox in column 1, else no ",1" disables column 2; a
+				// No "1," disables the checkbox in column 1, and no ",1" disables column 2; a
 				// value with both keeps both enabled.
 				string spectype = specFileList[i];
 				if (spectype.IndexOf("1,") < 0)
                 {
 					DisableCheckBox(i + off, 1);
 				}
-				else if (spectype.IndexOf(",1") < 0)
+				if (spectype.IndexOf(",1") < 0)
                 {
 					DisableCheckBox(i + off, 2);
 				}

@@ -1183,7 +1183,7 @@ namespace PhotoChemCAD
 
                     // As in the MCA path, the appended entry makes the residual take the first
                     // selected row minus the new fit.
-                    retlist.Add(retlist.Count);
+                    retlist.Add(myData.SelectedSpectra.Count - 1);
                     myData.NormalizeAllEMSByQuantumYield(emslist,smca.startPosition);
                     if (!smca.bForwardAnalysis)
                     {
@@ -1507,9 +1507,9 @@ namespace PhotoChemCAD
                 string maxcol = "";
 
                 mySelectedSpec.AddToSelectedSpecForm(newSpec.cName, newSpec.DataType, newSpec.myColor, maxcol);
-                // Appends one more entry so that computeResidualspectrum, which takes the first
-                // and last entries, subtracts the newly added fit from the composite.
-                retlist.Add(retlist.Count);
+                // Appends the row of the newly added fit so that computeResidualspectrum, which
+                // takes the first and last entries, subtracts it from the composite.
+                retlist.Add(myData.SelectedSpectra.Count - 1);
                 Spectrum resSpec = computeResidualspectrum(symbolList, retlist);
                 resSpec.DataType = myData.SelectedSpectra[retlist[0]].DataType;
                 myData.AddSpecToSpectrumList(resSpec, new Point(-1, -1), -1, resSpec.cName);

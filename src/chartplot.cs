@@ -330,12 +330,11 @@ namespace PhotoChemCAD
                     }
                 }
 
-                // bAbs stays true once any absorption spectrum has been seen, so a later emission
-                // spectrum can also receive the primary Y override here before the second-axis
-                // override is applied.
+                // bAbs stays true once any absorption spectrum has been seen, so the emission
+                // spectrum is left out here and keeps its own range.
                 if (mySettings.bNewSettings && mySettings.bChangeYValue)
                 {
-                    if (bAbs)
+                    if (bAbs && !bFlipY)
                     {
                         myChart.SetRangeOfY(mySettings.ylow, mySettings.yhigh);
                     }
@@ -351,6 +350,7 @@ namespace PhotoChemCAD
                 if (spe.bSelected) { myPen.Width *= 2; }
                 spe.xUnitType = mySettings.radioGroupXidx;
                 myChart.plotLine(g, spe, myPen); 
+                myPen.Dispose();
             }
 
             int xunit = mySettings.radioGroupXidx; 
@@ -420,7 +420,7 @@ namespace PhotoChemCAD
                         myChart.DrawVerticalLine(g, pos_now, myPen);
                     }
                 }
-
+                myPen.Dispose();
             }
         }
         /// <summary>
@@ -446,7 +446,6 @@ namespace PhotoChemCAD
                 if (type == "Ems")
                 {
                     float[] dashValues = { 5, 2, 15, 4 };
-                    myPen = new Pen(color, mySettings.lineThickness);
                     myPen.DashPattern = dashValues;
                 }
             }
@@ -455,7 +454,6 @@ namespace PhotoChemCAD
                 if (type == "Abs")
                 {
                     float[] dashValues = { 5, 2, 15, 4 };
-                    myPen = new Pen(color, mySettings.lineThickness);
                     myPen.DashPattern = dashValues;
                 }
             }
@@ -485,6 +483,8 @@ namespace PhotoChemCAD
             largeSize = (int)(ratio * largeSize + 0.5);
             smallSize = (int)(ratio * smallSize + 0.5);
             frameWidth = ratio * frameWidth;
+            myChart.xyHeadersFont.Dispose();
+            myChart.ticksFont.Dispose();
             myChart.xyHeadersFont = new Font("Verdana", xyheaderfontsize * ratio);
             myChart.ticksFont = new Font("Verdana", xytickfontsize * ratio);
            
@@ -495,6 +495,8 @@ namespace PhotoChemCAD
             // The enlarged sizes stay in the fields until the next paint, where GetPlotInfo
             // reloads them from the settings.
             bitmap.Save(filename);
+            g.Dispose();
+            bitmap.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -528,6 +530,8 @@ namespace PhotoChemCAD
             frameWidth = mySettings.frameWidth;
             xyheaderfontsize = mySettings.xyHeadersFontSize;
             xytickfontsize = mySettings.ticksFontSize;
+            myChart.xyHeadersFont.Dispose();
+            myChart.ticksFont.Dispose();
             myChart.xyHeadersFont = new Font("Verdana", xyheaderfontsize);
             myChart.ticksFont = new Font("Verdana", xytickfontsize);
         }

@@ -166,9 +166,9 @@ namespace PhotoChemCAD
         int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString());
         int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
-        // A left click on column 0 already showed the structure and set picIndex for this row, so
-        // they are only refreshed when the click lands on another row.
-        if (_PreviousSelectedRowIndex != e.RowIndex)
+        // A left click on column 0 already showed the structure and set picIndex for this
+        // compound, so they are only refreshed when the click lands on another compound.
+        if (MainForm.myData.picIndex != new Point(i, j))
         {
             DisplayStructure(i, j);
 
@@ -497,7 +497,7 @@ namespace PhotoChemCAD
         int structureindex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
         int compoundIndex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
-        if (_PreviousSelectedRowIndex != e.RowIndex)
+        if (MainForm.myData.picIndex != new Point(structureindex, compoundIndex))
         {
             DisplayStructure(structureindex, compoundIndex);
             MainForm.myData.picIndex = new Point(structureindex, compoundIndex);
@@ -505,6 +505,7 @@ namespace PhotoChemCAD
 
 
         if (cell.Value == null) cell.Value = false;
+        if (cellemission.Value == null) cellemission.Value = false;
 
         String dbtype = dataGridView1.Columns[1].HeaderText;
         bool b = false;

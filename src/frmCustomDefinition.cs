@@ -118,6 +118,7 @@ namespace PhotoChemCAD
             this.lstItems.Size = new System.Drawing.Size(210, 121);
             this.lstItems.TabIndex = 0;
             this.lstItems.MouseClick +=new MouseEventHandler(lstItems_MouseClick);
+            this.lstItems.SelectedIndexChanged += new EventHandler(lstItems_MouseClick);
             // 
             // txtPeak
             // 
@@ -304,9 +305,10 @@ namespace PhotoChemCAD
             this.DialogResult = DialogResult.Cancel;
         }
 
-        private void lstItems_MouseClick(object sender, MouseEventArgs e)
+        private void lstItems_MouseClick(object sender, EventArgs e)
         {
-            // A click on empty space below the last item leaves SelectedIndex at -1.
+            // Also runs when the arrow keys move the selection. A click on empty space below the
+            // last item leaves SelectedIndex at -1.
             if (lstItems.SelectedIndex < 0) return;
             txtSpecification.Text = lstItems.SelectedItem.ToString();
             lblListTitle.Text = "Selection";
@@ -393,14 +395,16 @@ namespace PhotoChemCAD
 
         private void btnBrower_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.Title = "File Open";
-            openFileDialog1.Filter = filterList;
-            openFileDialog1.FilterIndex = 1;
-            openFileDialog1.RestoreDirectory = true;
-            // If the user cancels the file dialog, the current specification stays as it was.
-            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
-            txtSpecification.Text = openFileDialog1.FileName;
+            using (OpenFileDialog openFileDialog1 = new OpenFileDialog())
+            {
+                openFileDialog1.Title = "File Open";
+                openFileDialog1.Filter = filterList;
+                openFileDialog1.FilterIndex = 1;
+                openFileDialog1.RestoreDirectory = true;
+                // If the user cancels the file dialog, the current specification stays as it was.
+                if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
+                txtSpecification.Text = openFileDialog1.FileName;
+            }
         }
     }
 }

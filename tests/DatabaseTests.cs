@@ -144,6 +144,12 @@ namespace PhotoChemCAD.Tests
             Assert.Equal(2, form.myData.SelectedSpectra.Count);
             Assert.Equal(true, Grid(form).Rows[1].Cells[1].Value);
             Assert.Equal(true, Grid(form).Rows[1].Cells[2].Value);
+
+            // A row whose emission box was never set (null) has both ticked too.
+            Grid(form).Rows[0].Cells[2].Value = null;
+            Call(Browser(form), "dataGridView1_CellMouseClick", null, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, right));
+            Assert.Equal(4, form.myData.SelectedSpectra.Count);
+            Assert.Equal(true, Grid(form).Rows[0].Cells[2].Value);
         }
 
         [Fact]

@@ -67,6 +67,19 @@ namespace PhotoChemCAD.Tests
             Assert.True(Get<Button>(mca, "btnOK").Enabled);
             TestData.Click(mca, "btnOK_Click");
             Assert.Equal(DialogResult.OK, mca.DialogResult);
+
+            // From the menu, with another spectrum listed first and not selected, the residual is
+            // the composite less the fit.
+            PhotoChemCADMainForm form = TestData.NewMainForm();
+            form.AddToSelectedSpecForm(TestData.Gaussian(dir, "d.abs.txt", 620, 20, 0.5f), "Abs");
+            foreach (string f in new[] { "mix", "b", "c" }) form.AddToSelectedSpecForm(Path.Combine(dir, f + ".abs.txt"), "Abs");
+            DataGridView list = Get<DataGridView>(TestData.Field(form, "mySelectedSpec"), "dataGridView1");
+            list.ClearSelection();
+            for (int i = 1; i < 4; i++) list.Rows[i].Cells[1].Selected = true;
+            Timer timer = new Timer { Interval = 20, Enabled = true };   // answers the dialog inside its modal loop
+            timer.Tick += delegate { MCA dlg = Application.OpenForms["MCA"] as MCA; if (dlg != null) { timer.Stop(); TestData.Click(dlg, "btnFit_Click"); TestData.Click(dlg, "btnOK_Click"); } };
+            TestData.Click(form, "mcaToolStripMenuItem_Click");
+            Assert.Contains("% Match: 100.0", Get<chartplot>(form, "myChartPlot").mcaResults);
         }
 
         [Fact]

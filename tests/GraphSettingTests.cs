@@ -147,6 +147,18 @@ namespace PhotoChemCAD.Tests
             settings.Reset();
             Assert.False(settings.bNewSettings || settings.bChangeXValue || settings.bChangeYValue);
             Assert.Equal(1, settings.radioGroupXidx);
+
+            // A primary Y range ending at 0 draws, and an emission spectrum keeps its own range.
+            form.AddToSelectedSpecForm(TestData.Gaussian(TestData.NewFolder(), "dye.ems.txt", 500, 20, 1), "Ems");
+            settings = OpenSettings(form);
+            SetText(settings, "txtYLow", "-1");
+            SetText(settings, "txtYHigh", "0");
+            TestData.Click(settings, "btnOK_Click");
+            settings.Hide();
+            DrawAndFindPeak(form);
+            Charts charts = Get<Charts>(Get<chartplot>(form, "myChartPlot"), "myChart");
+            Point[] ems = Get<List<Point[]>>(charts, "_allHistoryCurvePoints")[2];
+            Assert.Equal(new int[] { charts.t1.Y, charts.t2.Y }, new int[] { ems.Min(p => p.Y), ems.Max(p => p.Y) });
         }
 
         [Fact]
