@@ -446,6 +446,8 @@ namespace PhotoChemCAD
                 if (type == "Ems")
                 {
                     float[] dashValues = { 5, 2, 15, 4 };
+                    myPen.Dispose();
+                    myPen = new Pen(color, mySettings.lineThickness);
                     myPen.DashPattern = dashValues;
                 }
             }
@@ -454,6 +456,8 @@ namespace PhotoChemCAD
                 if (type == "Abs")
                 {
                     float[] dashValues = { 5, 2, 15, 4 };
+                    myPen.Dispose();
+                    myPen = new Pen(color, mySettings.lineThickness);
                     myPen.DashPattern = dashValues;
                 }
             }
