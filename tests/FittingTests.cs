@@ -87,9 +87,7 @@ namespace PhotoChemCAD.Tests
             DataGridView list = Get<DataGridView>(TestData.Field(form, "mySelectedSpec"), "dataGridView1");
             list.ClearSelection();
             for (int i = 1; i < 4; i++) list.Rows[i].Cells[1].Selected = true;
-            Timer timer = new Timer { Interval = 20, Enabled = true };   // answers the dialog inside its modal loop
-            timer.Tick += delegate { MCA dlg = Application.OpenForms["MCA"] as MCA; if (dlg != null) { timer.Stop(); TestData.Click(dlg, "btnFit_Click"); TestData.Click(dlg, "btnOK_Click"); } };
-            TestData.Click(form, "mcaToolStripMenuItem_Click");
+            Answering(f => { TestData.Click(f, "btnFit_Click"); TestData.Click(f, "btnOK_Click"); }, () => TestData.Click(form, "mcaToolStripMenuItem_Click"));
             Assert.Contains("% Match: 100.0", Get<chartplot>(form, "myChartPlot").mcaResults);
         }
 
