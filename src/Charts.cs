@@ -863,11 +863,11 @@ namespace PhotoChemCAD
 
             if (iPower > 0)
             {
-                return string.Format("10{0}",  SomeClass.ToSuperscriptNumber(iPower));
+                return string.Format("10{0}",  Superscript.ToSuperscriptNumber(iPower));
             }
             else if (iPower < 0)
             {
-                return string.Format("10⁻{0}", SomeClass.ToSuperscriptNumber(-iPower));
+                return string.Format("10⁻{0}", Superscript.ToSuperscriptNumber(-iPower));
             }
 
             return "";

@@ -1,6 +1,6 @@
 namespace PhotoChemCAD
 {
-    public static class SomeClass
+    public static class Superscript
     {
         const string superscriptDigits = "⁰¹²³⁴⁵⁶⁷⁸⁹";
 
