@@ -1,13 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.CompilerServices;
-using System.Windows.Forms;
-using System.Drawing.Drawing2D;
-using System.Diagnostics.SymbolStore;
-using System.IO;
-using PhotoChemCAD;
-using static PhotoChemCAD.Constants;
-using System.Security.Cryptography;
 
 namespace PhotoChemCAD
 {
