@@ -32,10 +32,10 @@ namespace PhotoChemCAD
         public const int YTICKs_LEFT = 17;
         public const int YTICKs_RIGHT = 18;
 
-        public System.Double xLowValue;
-        public System.Double xHighValue;
-        public System.Double yLowValue;
-        public System.Double yHighValue;
+        public double xLowValue;
+        public double xHighValue;
+        public double yLowValue;
+        public double yHighValue;
 
         public string chartTitle = "";
         public Font TitleFont ;
@@ -107,8 +107,8 @@ namespace PhotoChemCAD
             }
             try
             {
-                xDelta = ((double)(t2.X - t1.X)) / (xHighValue - xLowValue);
-                yDelta = ((double)(t2.Y - t1.Y)) / (yHighValue - yLowValue);
+                xDelta = (t2.X - t1.X) / (xHighValue - xLowValue);
+                yDelta = (t2.Y - t1.Y) / (yHighValue - yLowValue);
             }
             catch
             {
@@ -139,10 +139,10 @@ namespace PhotoChemCAD
             List<Point> plotpts = new List<Point>();
             List<PointF> actpts = new List<PointF>(); //actual points
 
-            int rightX = (int)t2.X;
-            int leftX = (int)t1.X;
-            int bottomY = (int)t2.Y;
-            int topY = (int)t1.Y;
+            int rightX = t2.X;
+            int leftX = t1.X;
+            int bottomY = t2.Y;
+            int topY = t1.Y;
 
             float x;
             float y;
@@ -155,27 +155,27 @@ namespace PhotoChemCAD
                 factor = (float)yHighValue;
             }
 
-            float XX;
+            float specX;
             for (int i = leftX; i <= rightX; i++)
             {
-                // Turns the pixel column back into an axis value. XX is that value converted to
+                // Turns the pixel column back into an axis value. specX is that value converted to
                 // the spectrum's own unit, because minX, maxX and GetIntensity work in that unit.
-                x = (float)(xLowValue + ((double)((double)(i - leftX)) / dx));
-                XX = Spectrum.ConvertEnergyUnit(spec.xUnitType, x);
-                if (XX < spec.minX || XX > spec.maxX)
+                x = (float)(xLowValue + (i - leftX) / dx);
+                specX = Spectrum.ConvertEnergyUnit(spec.xUnitType, x);
+                if (specX < spec.minX || specX > spec.maxX)
                 {
                     continue;
                 }
 
-                y = spec.GetIntensity(XX);
-                y = spec.ConvertIntensityUnit(spec.yUnitType, y, XX) * factor;
+                y = spec.GetIntensity(specX);
+                y = spec.ConvertIntensityUnit(spec.yUnitType, y, specX) * factor;
 
                 ptd.X = x;
                 ptd.Y = y;
 
                 //in pixels
-                pt.X = leftX + (int)(((double)(dx * (x - xLowValue))) + (double)0.5F);
-                pt.Y = bottomY - (int)(((double)(dy * (y - yLowValue))) + (double)0.5F);
+                pt.X = leftX + (int)(dx * (x - xLowValue) + 0.5);
+                pt.Y = bottomY - (int)(dy * (y - yLowValue) + 0.5);
 
                 //zoomed area
                 if (ptZoomUpLeft != new Point(0, 0) && ptZoomBottomRight != new Point(0, 0))
@@ -211,10 +211,9 @@ namespace PhotoChemCAD
                 actpts.Add(ptd);
             }
 
-            List<VerticalLine> lines = new List<VerticalLine>();
             if (spec.SpecType == "Empty")
             {
-                lines = spec.GetLineData();
+                List<VerticalLine> lines = spec.GetLineData();
                 for (int i = 0; i < lines.Count; i++)
                 {
                     VerticalLine vl = lines[i];
@@ -262,9 +261,9 @@ namespace PhotoChemCAD
             Point pt = new Point();
 
             // Pixel Y of the line top. The line runs from the bottom edge up to this height.
-            int y = t2.Y - (int)((double)(dy * (height - yLowValue)) + 0.5);
+            int y = t2.Y - (int)(dy * (height - yLowValue) + 0.5);
 
-            pt.X = t1.X + (int)(double)(dx * (peak - xLowValue) + 0.5);
+            pt.X = t1.X + (int)(dx * (peak - xLowValue) + 0.5);
             pt.Y = t2.Y;
 
             g.DrawLine(pen, pt, new Point(pt.X, y));
@@ -432,8 +431,8 @@ namespace PhotoChemCAD
 
             // Factors compound. A 400-pixel frame zoomed to a 100-pixel selection gives 4, and
             // zooming again to 200 of those pixels gives 8.
-            xScaleFactor = xScaleFactor * (((float)(t2.X - t1.X)) / (float)(p2.X - p1.X));
-            yScaleFactor = yScaleFactor * (((float)(t2.Y - t1.Y)) / (float)(p2.Y - p1.Y));
+            xScaleFactor = xScaleFactor * ((float)(t2.X - t1.X) / (p2.X - p1.X));
+            yScaleFactor = yScaleFactor * ((float)(t2.Y - t1.Y) / (p2.Y - p1.Y));
         }
 
         /// <summary>
@@ -504,8 +503,8 @@ namespace PhotoChemCAD
             // becomes "Energy (eV, x1000)", and a label without ')' gets " (x1000)" appended.
             if (xscale != 1.0 && xscale != 0.0)
             {
-                xlow = (double)(xlow / xscale);
-                xhigh = (double)(xhigh / xscale);
+                xlow = xlow / xscale;
+                xhigh = xhigh / xscale;
                 str = xscale.ToString();
                 if (xlabel.IndexOf(')') >= 0)
                 {
@@ -518,23 +517,22 @@ namespace PhotoChemCAD
             }
 
             Pen pen = new Pen(Color.Black);
-            Pen pen1 = new Pen(Color.LightGray);
 
             // spn is the data step and spx the pixel step between large ticks. For example,
             // 200..600 over 4 ticks on 400 px gives steps of 100 units and 100 px.
-            double spn = (xhigh - xlow) / (double)largeTicks;
-            double spx = (double)(t2.X - t1.X) / (double)largeTicks;
-            double str0 = spx / smallTicks;
+            double spn = (xhigh - xlow) / largeTicks;
+            double spx = (double)(t2.X - t1.X) / largeTicks;
+            double smallSpx = spx / smallTicks;
 
             for (int i = 0; i <= largeTicks; i++)
             {
                 Point p1 = new Point();
                 Point p2 = new Point();
 
-                double xnum = xlow + (double)(spn * i);
+                double xnum = xlow + spn * i;
                 string tick = String.Format(xnumFormat, xnum);
 
-                p1.X = t1.X + (int)((spx * i));
+                p1.X = t1.X + (int)(spx * i);
                 if (markSide == XTICKs_TOP)
                 {
                     p1.Y = t1.Y;
@@ -555,7 +553,7 @@ namespace PhotoChemCAD
                     for (int k = 1; k < smallTicks; k++)
                     {
                         Point p3 = new Point(), p4 = new Point();
-                        p3.X = t1.X + (int)((spx * i)) - (int)((str0 * k));
+                        p3.X = t1.X + (int)(spx * i) - (int)(smallSpx * k);
                         if (markSide == XTICKs_TOP)
                         {
                             p3.Y = t1.Y;
@@ -597,13 +595,11 @@ namespace PhotoChemCAD
                 Size size = TextRenderer.MeasureText(chartTitle,this.xyHeadersFont);
                 int width = size.Width;
                 int height = size.Height;
-                Rectangle rect = new Rectangle();               
-                rect = new Rectangle((t1.X + t2.X) / 2 - width / 2, t1.Y - height-3, width, height);
+                Rectangle rect = new Rectangle((t1.X + t2.X) / 2 - width / 2, t1.Y - height-3, width, height);
                 g.DrawString(chartTitle, this.xyHeadersFont, Brushes.Black, rect);
             }
 
             Size size1 = TextRenderer.MeasureText(xlabel, this.xyHeadersFont);
-            int width1 = size1.Width / 2;
 
             int centX = (t1.X + t2.X) / 2;
             g.DrawString(xlabel, this.xyHeadersFont, Brushes.Black, centX - size1.Width / 2, t2.Y + size1.Height + 5);
@@ -611,7 +607,6 @@ namespace PhotoChemCAD
             // Clears any transform, so a rotation left by MarkAxisY cannot affect later drawing.
             g.ResetTransform();
             pen.Dispose();
-            pen1.Dispose();
         }
         /// <summary>
         /// Draws the secondary axis above the frame. Ticks sit at the same pixel positions as the
@@ -630,8 +625,8 @@ namespace PhotoChemCAD
             string str;
             if (xscale != 1.0 && xscale != 0.0)
             {
-                xlow = (double)(xlow / xscale);
-                xhigh = (double)(xhigh / xscale);
+                xlow = xlow / xscale;
+                xhigh = xhigh / xscale;
                 str = xscale.ToString();
                 if (xlabel.IndexOf(')') >= 0)
                 {
@@ -644,22 +639,21 @@ namespace PhotoChemCAD
             }
 
             Pen pen = new Pen(Color.Black);
-            Pen pen1 = new Pen(Color.LightGray);
 
-            double spn = (xhigh - xlow) / (double)largeTicks;
-            double spx = (double)(t2.X - t1.X) / (double)largeTicks;
-            double str0 = spx / smallTicks;
+            double spn = (xhigh - xlow) / largeTicks;
+            double spx = (double)(t2.X - t1.X) / largeTicks;
+            double smallSpx = spx / smallTicks;
 
             for (int i = 0; i <= largeTicks; i++)
             {
                 Point p1 = new Point();
                 Point p2 = new Point();
 
-                double xnum = xlow + (double)(spn * i);
-                float XX = Spectrum.ConvertEnergyUnit(x2ndUnitType, (float)xnum);
-                string tick = String.Format(xnumFormat, XX);
+                double xnum = xlow + spn * i;
+                float x2nd = Spectrum.ConvertEnergyUnit(x2ndUnitType, (float)xnum);
+                string tick = String.Format(xnumFormat, x2nd);
 
-                p1.X = t1.X + (int)((spx * i));
+                p1.X = t1.X + (int)(spx * i);
                 p1.Y = t1.Y;
                 p2.Y = p1.Y - largeSize;
 
@@ -672,7 +666,7 @@ namespace PhotoChemCAD
                     for (int k = 1; k < smallTicks; k++)
                     {
                         Point p3 = new Point(), p4 = new Point();
-                        p3.X = t1.X + (int)((spx * i)) - (int)((str0 * k));
+                        p3.X = t1.X + (int)(spx * i) - (int)(smallSpx * k);
                         p3.Y = t1.Y;
                         p4.Y = p3.Y - smallSize;
 
@@ -685,8 +679,7 @@ namespace PhotoChemCAD
                 int width = size.Width;
                 int height = size.Height;
 
-                Rectangle rect = new Rectangle();
-                rect = new Rectangle(p1.X - width / 2, p2.Y - height, width, height);
+                Rectangle rect = new Rectangle(p1.X - width / 2, p2.Y - height, width, height);
                 g.DrawString(tick,
                             ticksFont,
                             Brushes.Black,
@@ -694,7 +687,6 @@ namespace PhotoChemCAD
             }
 
             Size size1 = TextRenderer.MeasureText(xlabel, this.xyHeadersFont);
-            int width1 = size1.Width / 2;
 
             int centX = (t1.X + t2.X) / 2;
             // Placed two label heights above the frame, leaving room for the tick labels below it.
@@ -702,7 +694,6 @@ namespace PhotoChemCAD
 
             g.ResetTransform();
             pen.Dispose();
-            pen1.Dispose();
 
         }
 
@@ -736,9 +727,9 @@ namespace PhotoChemCAD
             }
              
             Pen pen = new Pen(Color.Black);
-            double spn = (yhigh - ylow) / (double)largeTicks;
+            double spn = (yhigh - ylow) / largeTicks;
             double spx = (t2.Y - t1.Y) / (double)largeTicks;
-            double str0 = spx / smallTicks;
+            double smallSpx = spx / smallTicks;
 
             for (int i = 0; i <= largeTicks; i++)
             {
@@ -747,7 +738,7 @@ namespace PhotoChemCAD
                 Point p3 = new Point();
                 Point p4 = new Point();
 
-                double ynum = ylow + (double)(spn * i);
+                double ynum = ylow + spn * i;
                 string tick = String.Format( ynumFormat, ynum);
 
                 if (markSide == YTICKs_RIGHT)
@@ -762,7 +753,7 @@ namespace PhotoChemCAD
                 }
                 // Large ticks are counted up from the bottom edge, because screen Y grows
                 // downward.
-                p1.Y = t2.Y - (int)((spx * i));
+                p1.Y = t2.Y - (int)(spx * i);
                 p2.Y = p1.Y;
                 g.DrawLine(pen, p1, p2);
 
@@ -782,7 +773,7 @@ namespace PhotoChemCAD
                         }
                         // Small ticks are laid from each large tick back down toward the one
                         // below.
-                        p3.Y = t2.Y - (int)((spx * i)) + (int)((str0 * k));
+                        p3.Y = t2.Y - (int)(spx * i) + (int)(smallSpx * k);
                         p4.Y = p3.Y;
                         g.DrawLine(pen, p3, p4);
                     }
@@ -808,23 +799,23 @@ namespace PhotoChemCAD
             }
 
             Size size1 = TextRenderer.MeasureText(ylabel, this.xyHeadersFont);
-            int width1 = 0;
+            int labelX = 0;
             int centY = (t1.Y + t2.Y) / 2;
             if (markSide == YTICKs_LEFT)
             {
                 // Offsets of four and three text heights leave space for the tick labels between
                 // the frame and the rotated label.
-                width1 = t1.X - size1.Height * 4;
+                labelX = t1.X - size1.Height * 4;
             }
             else if (markSide == YTICKs_RIGHT)
             {
-                width1 = t2.X + size1.Height * 3 - 5;
+                labelX = t2.X + size1.Height * 3 - 5;
             }
 
             size1 = TextRenderer.MeasureText(ylabel, xyHeadersFont);
             // Moves the origin to the label anchor and rotates it, so the text reads bottom to
             // top, centred on the frame's vertical middle.
-            g.TranslateTransform(width1, centY + size1.Width / 2);
+            g.TranslateTransform(labelX, centY + size1.Width / 2);
             g.RotateTransform(-90);
             g.DrawString(ylabel, xyHeadersFont, Brushes.Black, 0, 0);
 
