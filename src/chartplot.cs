@@ -94,8 +94,7 @@ namespace PhotoChemCAD
 
         private void MyDrawReversibleRectangle(Point p1, Point p2)
         {
-            Rectangle rc; 
-            rc = new Rectangle(); 
+            Rectangle rc = new Rectangle(); 
             p1 = PointToScreen(p1);
             p2 = PointToScreen(p2);
             if (p1.X < p2.X) { rc.X = p1.X; rc.Width = p2.X - p1.X; }
@@ -301,11 +300,11 @@ namespace PhotoChemCAD
                     bAbs = true;
                     spe.yUnitType = mySettings.radioGroupYidx;
                     myChart.SetRangeOfY(MainForm.myData.totalLowAbsY, MainForm.myData.totalHighAbsY);
-                    // Without user settings, the Y unit index 8 and the data totals are written
-                    // back into the settings used for axis marking.
+                    // Without user settings, the raw absorbance unit and the data totals are
+                    // written back into the settings used for axis marking.
                     if (!mySettings.bNewSettings)
                     {
-                        mySettings.radioGroupYidx = 8; mySettings.ylow = MainForm.myData.totalLowAbsY; mySettings.yhigh = MainForm.myData.totalHighAbsY;
+                        mySettings.radioGroupYidx = Constants.SPECINTENSITYUNITabs; mySettings.ylow = MainForm.myData.totalLowAbsY; mySettings.yhigh = MainForm.myData.totalHighAbsY;
                     }
                     else if (!mySettings.bChangeYValue)
                     {
@@ -320,9 +319,9 @@ namespace PhotoChemCAD
                     myChart.SetRangeOfY(MainForm.myData.totalLowEmsY, MainForm.myData.totalHighEmsY);
                     if (!mySettings.bNewSettings)
                     {
-                        // Without user settings, the emission Y unit index 12 and the emission
+                        // Without user settings, the emission intensity unit and the emission
                         // data totals are written back the same way.
-                        mySettings.radioGroup2ndYidx = 12; mySettings.y2ndlow = MainForm.myData.totalLowEmsY; mySettings.y2ndhigh = MainForm.myData.totalHighEmsY;
+                        mySettings.radioGroup2ndYidx = Constants.SPECINTENSITYUNITemsintensity; mySettings.y2ndlow = MainForm.myData.totalLowEmsY; mySettings.y2ndhigh = MainForm.myData.totalHighEmsY;
                     }
                     else if (!mySettings.bChange2ndYValue)
                     {
@@ -363,7 +362,7 @@ namespace PhotoChemCAD
 
             double unitScale = mySettings.xScale;
         
-            int idx = 17;
+            int idx = Charts.YTICKs_LEFT;
 
             // Equal zoom corners mean no zoom, so the axes are labeled from the settings ranges
             // instead of the computed zoomed range.
@@ -372,20 +371,20 @@ namespace PhotoChemCAD
                 double[] r = DetermineZoomedRange(mySettings.xlow, mySettings.xhigh, mySettings.ylow, mySettings.yhigh, mySettings.y2ndlow, mySettings.y2ndhigh);
                 if (bAbs) { idx = GetSideIndex(flip, true); myChart.MarkAxisY(g, r[2], r[3], idx, mySettings.yticks, smallTicks, largeSize, smallSize, ylab, 2); }
                 if (bEms) { idx = GetSideIndex(flip, false); myChart.MarkAxisY(g, r[4], r[5], idx, mySettings.y2ndticks, smallTicks, largeSize, smallSize, mySettings.y2ndlabel, 3); }
-                myChart.MarkAxisX(g, r[0], r[1], 16, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.xlabel, 3, unitScale);
+                myChart.MarkAxisX(g, r[0], r[1], Charts.XTICKs_BOTTOM, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.xlabel, 3, unitScale);
                 if (mySettings.bx2ndUnit)
                 {
-                    myChart.Mark2ndAxisX(g, r[0], r[1], 16, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.x2ndlabel, 3, unitScale, mySettings.x2ndUnitIndex);
+                    myChart.Mark2ndAxisX(g, r[0], r[1], Charts.XTICKs_BOTTOM, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.x2ndlabel, 3, unitScale, mySettings.x2ndUnitIndex);
                 }
             }
             else
             {
                 if (bAbs) { idx = GetSideIndex(flip, true); myChart.MarkAxisY(g, mySettings.ylow, mySettings.yhigh, idx, mySettings.yticks, smallTicks, largeSize, smallSize, ylab, 2); }
                 if (bEms) { idx = GetSideIndex(flip, false); myChart.MarkAxisY(g, mySettings.y2ndlow, mySettings.y2ndhigh, idx, mySettings.y2ndticks, smallTicks, largeSize, smallSize, mySettings.y2ndlabel, 3); }
-                myChart.MarkAxisX(g, mySettings.xlow, mySettings.xhigh, 16, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.xlabel, 3, unitScale);
+                myChart.MarkAxisX(g, mySettings.xlow, mySettings.xhigh, Charts.XTICKs_BOTTOM, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.xlabel, 3, unitScale);
                 if (mySettings.bx2ndUnit)
                 {
-                    myChart.Mark2ndAxisX(g, mySettings.xlow, mySettings.xhigh, 16, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.x2ndlabel, 3, unitScale, mySettings.x2ndUnitIndex);
+                    myChart.Mark2ndAxisX(g, mySettings.xlow, mySettings.xhigh, Charts.XTICKs_BOTTOM, mySettings.xticks, smallTicks, largeSize, smallSize, mySettings.x2ndlabel, 3, unitScale, mySettings.x2ndUnitIndex);
                 }
             }
 
@@ -424,14 +423,14 @@ namespace PhotoChemCAD
             }
         }
         /// <summary>
-        /// Returns axis side 17 or 18. Absorption takes 17 and emission takes 18, and flip swaps
+        /// Returns the axis side: absorption takes the left and emission the right, and flip swaps
         /// them.
         /// </summary>
         int GetSideIndex(bool flip, bool abs)
         {
-            int r = 17;
-            if (!flip) { if (!abs) { r = 18; } }
-            else { if (abs) { r = 18; } }
+            int r = Charts.YTICKs_LEFT;
+            if (!flip) { if (!abs) { r = Charts.YTICKs_RIGHT; } }
+            else { if (abs) { r = Charts.YTICKs_RIGHT; } }
             return r;
         }
         /// <summary>
