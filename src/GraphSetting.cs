@@ -14,7 +14,8 @@ namespace PhotoChemCAD
         public bool bNewSettings = false;
         public bool bChangeXValue, bChangeYValue, bChange2ndYValue;
         public float xlow, xhigh, ylow, yhigh, y2ndlow, y2ndhigh;
-        public int radioGroupXidx = 1, radioGroupYidx = 8, radioGroup2ndYidx = 12;
+        public int radioGroupXidx = Constants.SPECUNITwavelength, radioGroupYidx = Constants.SPECINTENSITYUNITabs,
+            radioGroup2ndYidx = Constants.SPECINTENSITYUNITemsintensity;
         public int xticks = 5, yticks = 5, y2ndticks = 5;
         public string graphTitle = "";
         public string xlabel = "Wavelength (nm)";
@@ -22,7 +23,7 @@ namespace PhotoChemCAD
         public string y2ndlabel = "Emission intensity";
         public string x2ndlabel = "Wavenumber (cm⁻¹)";
         public bool bx2ndUnit = false;
-        public int x2ndUnitIndex = 2;
+        public int x2ndUnitIndex = Constants.SPECUNITwavenumber;
         public double xScale = 1.0;
         public bool bSwitchYaxisRoles = false;
         public float lineThickness = 1.0F;
@@ -35,9 +36,11 @@ namespace PhotoChemCAD
 
         // Unit codes as the chart takes them (Constants.cs), with the axis label each gives.
         static readonly string[] xUnitNames = { "Wavelength (nm)", "Wavenumber (cm⁻¹)", "Frequency (THz)", "Energy (eV)", "Energy (kcal/mol)", "Energy (a.u.)", "Energy (kJ/mol)" };
-        static readonly int[] yUnitCodes = { 8, 9, 10, 14 };
+        static readonly int[] yUnitCodes = { Constants.SPECINTENSITYUNITabs, Constants.SPECINTENSITYUNITabsepsilon,
+            Constants.SPECINTENSITYUNITabslogepsilon, Constants.SPECINTENSITYUNITprimaryunitscale };
         static readonly string[] yUnitNames = { "Absorbance", "ε (M⁻¹cm⁻¹)", "log ε", "Normalized absorbance" };
-        static readonly int[] y2ndUnitCodes = { 11, 12, 13, 15 };
+        static readonly int[] y2ndUnitCodes = { Constants.SPECINTENSITYUNITemsfluorescence, Constants.SPECINTENSITYUNITemsintensity,
+            Constants.SPECINTENSITYUNITelsirradiance, Constants.SPECINTENSITYUNITsecondaryunitscale };
         static readonly string[] y2ndUnitNames = { "Emission intensity × λ²", "Emission intensity", "Irradiance", "Normalized emission" };
 
         // The X unit the range boxes are in, and the range texts as the dialog last filled them
@@ -113,7 +116,7 @@ namespace PhotoChemCAD
             y2ndlow = data.totalLowEmsY; y2ndhigh = data.totalHighEmsY;
         }
 
-        public new void Reset()
+        public void Reset()
         {
             GraphSetting defaults = new GraphSetting();
             bNewSettings = false;
