@@ -103,8 +103,8 @@ namespace PhotoChemCAD
 
         public static string GetCompoundName(string str)
         {
-            char[] ddsp = new char[] { '/', '\\' };
-            string[] fragments = str.Split(ddsp);
+            char[] separators = new char[] { '/', '\\' };
+            string[] fragments = str.Split(separators);
             // For "dir/benzene.abs.txt" this returns "benzene"; everything after the first dot is
             // dropped.
             string[] suffix = fragments[fragments.Length - 1].Split('.');
@@ -537,7 +537,7 @@ namespace PhotoChemCAD
             PointF pf = new PointF();
             for (int i = 0; i < m_pointArray.Count; i++)
             {
-                pf = (PointF)m_pointArray[i];
+                pf = m_pointArray[i];
                 // Points with zero or negative height give no line; a single line value is reused
                 // because VerticalLine is copied on Add.
                 if (pf.Y > 0)
@@ -629,34 +629,33 @@ namespace PhotoChemCAD
             if (interval < 0)
                 interval *= -1;
 
-            float yArea = 0, wavenumber2, interval2;
+            float yArea = 0, wavenumber1, wavenumber2, interval2;
             int i = 0;
-            float y, y2 = 0;
-            float y1 = start;
+            float x1, x2 = 0;
             // Steps from start to end; the last step is clipped to end. With an interval of 0 this
             // loop never ends.
-            while (end > y2)
+            while (end > x2)
             {
-                y1 = start + i * interval;
-                y2 = start + (i + 1) * interval;
-                if (y2 > end)
-                    y2 = end;
+                x1 = start + i * interval;
+                x2 = start + (i + 1) * interval;
+                if (x2 > end)
+                    x2 = end;
                 if (xUnitType == (int)PLTCConstants.xUnitTypes.WAVENUMBER)  // wavenumber
                 {
-                    y = 1e7f / y1;
-                    wavenumber2 = 1e7f / y2;
-                    interval2 = Math.Abs(y - wavenumber2);
+                    wavenumber1 = 1e7f / x1;
+                    wavenumber2 = 1e7f / x2;
+                    interval2 = Math.Abs(wavenumber1 - wavenumber2);
                 }
                 else if (xUnitType == (int)PLTCConstants.xUnitTypes.WAVELENGTH)              // wavelength
                 {
-                    // The last step is clipped to end, so its width is y2 - y1.
-                    interval2 = y2 - y1;
+                    // The last step is clipped to end, so its width is x2 - x1.
+                    interval2 = x2 - x1;
                 }
                 else
                     return 0;
                 // Absolute values are used, so negative parts add to the area instead of
                 // cancelling it.
-                yArea += interval2 * (Math.Abs(GetIntensity(y1)) + Math.Abs(GetIntensity(y2))) / 2;
+                yArea += interval2 * (Math.Abs(GetIntensity(x1)) + Math.Abs(GetIntensity(x2))) / 2;
                 i++;
             }
             return yArea;
@@ -761,10 +760,10 @@ namespace PhotoChemCAD
                 float v = p1.Y, v2 = p2.Y;
                 if (v >= currentHalf && v2 < currentHalf)
                 {
-                    float dy = p2.X - p1.X;
-                    float dx = p2.Y - p1.Y;
+                    float dx = p2.X - p1.X;
+                    float dy = p2.Y - p1.Y;
                     // Linear interpolation: X = x1 + (half - y1) * (x2 - x1) / (y2 - y1).
-                    currentLeftHalfPosition = p1.X + (currentHalf - p1.Y) * dy / dx;
+                    currentLeftHalfPosition = p1.X + (currentHalf - p1.Y) * dx / dy;
                     leftHalfFound = true;
                     break;
                 }
@@ -783,9 +782,9 @@ namespace PhotoChemCAD
                 float v = p1.Y, v2 = p2.Y;
                 if (v >= currentHalf && v2 < currentHalf)
                 {
-                    float dy = p2.X - p1.X;   // wavelength diff
-                    float dx = p2.Y - p1.Y;   // heigth diff
-                    currentRightHalfPosition = p1.X + (currentHalf - p1.Y) * dy / dx;
+                    float dx = p2.X - p1.X;   // wavelength diff
+                    float dy = p2.Y - p1.Y;   // heigth diff
+                    currentRightHalfPosition = p1.X + (currentHalf - p1.Y) * dx / dy;
                     rightHalfFound = true;
                     break;
                 }
