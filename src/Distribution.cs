@@ -31,10 +31,10 @@ namespace PhotoChemCAD
                 // This is hc/k written in nm K, so x is taken as a wavelength in nanometres.
                 numerator = 1.438e+7F;	// dimension: nm K
                 x1 = x * temperature;	// dimension: nm K
-                denominator = Convert.ToSingle(Math.Exp(Convert.ToDouble(numerator / x1))) - 1;
+                denominator = Convert.ToSingle(Math.Exp(numerator / x1)) - 1;
                 x2 = 1.19e+16F / denominator;
                 points.X = x;
-                points.Y = (x2 / Convert.ToSingle(Math.Pow(Convert.ToDouble(x), 5)));
+                points.Y = (x2 / Convert.ToSingle(Math.Pow(x, 5)));
 
                 // PointF is a struct, so Add stores a copy and the same variable can be reused on
                 // the next pass.
@@ -60,13 +60,13 @@ namespace PhotoChemCAD
             System.Drawing.PointF points = new System.Drawing.PointF(0, 0);
             // halfWidth acts as the standard deviation, so at centralPeak ± halfWidth the value is
             // about 0.607 * peakHeight. halfWidth must be nonzero.
-            denom = (2 * Convert.ToSingle(Math.Pow(Convert.ToDouble(halfWidth), 2)));
+            denom = (2 * Convert.ToSingle(Math.Pow(halfWidth, 2)));
             coef = 1;
             for (Single x = low; x <= high; x++)
             {
-                locValue = (Convert.ToSingle(Math.Pow(Convert.ToDouble((x - centralPeak)), 2))) / denom;
+                locValue = (Convert.ToSingle(Math.Pow(x - centralPeak, 2))) / denom;
                 points.X = x;
-                points.Y = Convert.ToSingle(Math.Exp(Convert.ToDouble(-locValue)) * (peakHeight)) * coef;
+                points.Y = Convert.ToSingle(Math.Exp(-locValue) * (peakHeight)) * coef;
                 ret.m_pointArray.Add(points);
                 if (points.Y > maxY)
                 {
@@ -90,8 +90,8 @@ namespace PhotoChemCAD
             {
                 // Using halfWidth / 2 here makes halfWidth the full width at half maximum. For
                 // centre 500, width 20 and height 10, x = 510 gives 5.
-                denom1 = (Convert.ToSingle(Math.Pow(Convert.ToDouble(halfWidth / 2), 2)));
-                num = (Convert.ToSingle(Math.Pow(Convert.ToDouble((x - centralPeak)), 2)));
+                denom1 = (Convert.ToSingle(Math.Pow(halfWidth / 2, 2)));
+                num = (Convert.ToSingle(Math.Pow(x - centralPeak, 2)));
                 denom2 = denom1 + num;
                 points.X = x;
                 points.Y = ((denom1 / denom2) * peakHeight);
@@ -115,23 +115,23 @@ namespace PhotoChemCAD
         {
             Single numerator = 1.438e+7F;    // dimension: nm K
             Single x1 = i * temperature;    // dimension: nm K
-            Single denominator = Convert.ToSingle(Math.Exp(Convert.ToDouble(numerator / x1))) - 1;
+            Single denominator = Convert.ToSingle(Math.Exp(numerator / x1)) - 1;
             Single x2 = 1.19e+16F / denominator;
             return (Single)(x2 / Math.Pow(i, 5));
         }
 
         public static Single ComputeGaussianPoint(Single centralPeak, Single halfWidth, Single peakHeight, Single i)
         {
-            Single denom = 2 * Convert.ToSingle(Math.Pow(Convert.ToDouble(halfWidth), 2));
+            Single denom = 2 * Convert.ToSingle(Math.Pow(halfWidth, 2));
             Single coef = 1;
-            Single locValue = (Convert.ToSingle(Math.Pow(Convert.ToDouble((i - centralPeak)), 2))) / denom;
-            return Convert.ToSingle(Math.Exp(Convert.ToDouble(-locValue)) * (peakHeight)) * coef;
+            Single locValue = (Convert.ToSingle(Math.Pow(i - centralPeak, 2))) / denom;
+            return Convert.ToSingle(Math.Exp(-locValue) * (peakHeight)) * coef;
         }
 
         public static Single ComputeLorentzianPoint(Single centralPeak, Single halfWidth, Single peakHeight, Single i)
         {
-            Single denom1 = (Convert.ToSingle(Math.Pow(Convert.ToDouble(halfWidth / 2), 2)));
-            Single num = (Convert.ToSingle(Math.Pow(Convert.ToDouble((i - centralPeak)), 2)));
+            Single denom1 = (Convert.ToSingle(Math.Pow(halfWidth / 2, 2)));
+            Single num = (Convert.ToSingle(Math.Pow(i - centralPeak, 2)));
             Single denom2 = denom1 + num;
             return ((denom1 / denom2) * peakHeight);
         }
