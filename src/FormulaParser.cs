@@ -279,7 +279,7 @@ namespace PhotoChemCAD
         public bool IsCap(string letter)
         {
             bool isCap;
-            int ascii = (int)letter[0];
+            int ascii = letter[0];
             if (ascii > 64 && ascii < 91)
             {
                 isCap = true;
@@ -294,7 +294,7 @@ namespace PhotoChemCAD
         public bool IsLow(string letter)
         {
             bool isLow;
-            int ascii = (int)letter[0];
+            int ascii = letter[0];
             if (ascii > 96 && ascii < 123)
             {
                 isLow = true;
@@ -312,7 +312,7 @@ namespace PhotoChemCAD
         public static bool IsNum(string letter)
         {
             bool isNum = false;
-            int ascii = (int)letter[0];
+            int ascii = letter[0];
             if ((ascii > 47 && ascii < 58))
             {
                 isNum = true;
