@@ -28,9 +28,9 @@ namespace PhotoChemCAD
         public bool bCalculatorOnly;
         private int m_numVars;
 
-        string str = "Energy Transer Simulation";
+        string title = "Energy Transer Simulation";
         string[] m_sResult = new string[2];
-        string[] ss = new string[] { "Number of components", "Total Quantum Yield" };
+        string[] resultNames = new string[] { "Number of components", "Total Quantum Yield" };
         string[] tableheaders = new string[] {"Component", "Epsilon", "Fractional Epsilon", "Quantum Yield", "Transfer Efficiency", "Actual Quantum Yield" };
         int[] scanCalculatorCols = new int[] {1, 3, 4};
         int[] scanForwardCols = new int[] { 1, 3, 4 };
@@ -275,7 +275,7 @@ namespace PhotoChemCAD
                     return;
                 }
 
-                Spectrum s = new Spectrum();
+                Spectrum s;
 
                 // Component spectra start at Index[1]; Index[0] is the measured composite.
                 for (int j = 1; j <= m_numVars; j++)
@@ -388,7 +388,6 @@ namespace PhotoChemCAD
                     int b = start;
                     int FullCount = 0;  //number of loop iterations
                     List<float> bestVals = new List<float>();
-                    List<float> bestTs = new List<float>(); //ten best sets
                     int bestcount = 0;
                     float bestLsq = 100;
                     do
@@ -481,10 +480,9 @@ namespace PhotoChemCAD
                                 int cnt = 0, indexx = 0;
                                 foreach (float val in bestVals)
                                 {
-                                    float val1 = (float)val;
-                                    if (val1 > maxval)
+                                    if (val > maxval)
                                     {
-                                        maxval = val1;
+                                        maxval = val;
                                         indexx = cnt;
                                     }
                                     cnt++;
@@ -562,7 +560,7 @@ namespace PhotoChemCAD
 
                 System.IO.FileInfo fl = new System.IO.FileInfo(filename);
                 System.IO.StreamWriter sw = fl.CreateText();
-                sw.Write("PhotoChemCAD: " + str);
+                sw.Write("PhotoChemCAD: " + title);
                 sw.Write(sw.NewLine);
                 sw.Write(sw.NewLine);
 
@@ -578,9 +576,9 @@ namespace PhotoChemCAD
                 }
 
                 sw.Write(sw.NewLine);
-                for (int j = 0; j < ss.Length; j++)
+                for (int j = 0; j < resultNames.Length; j++)
                 {
-                    sw.Write(ss[j] + "," + m_sResult[j]);
+                    sw.Write(resultNames[j] + "," + m_sResult[j]);
                     sw.Write(sw.NewLine);
                 }
 
@@ -656,12 +654,11 @@ namespace PhotoChemCAD
                     float maxvalue = 0, maxwave = 0;
                     for (int j = 0; j < myData.SelectedSpectra[this.Index[i]].m_pointArray.Count; j++)
                     {
-                        PointF ddd = myData.SelectedSpectra[this.Index[i]].m_pointArray[j];
-                        if (ddd.Y > maxvalue)
+                        PointF point = myData.SelectedSpectra[this.Index[i]].m_pointArray[j];
+                        if (point.Y > maxvalue)
                         {
-                            PointF tmpd = myData.SelectedSpectra[this.Index[i]].m_pointArray[j];
-                            maxvalue = tmpd.Y;
-                            maxwave = myData.SelectedSpectra[this.Index[i]].m_pointArray[j].X;
+                            maxvalue = point.Y;
+                            maxwave = point.X;
                         }
                     }
                     sumwaves += maxwave;
@@ -729,7 +726,7 @@ namespace PhotoChemCAD
                     if (b <= loopLimit)
                     {
                         anLoops[numLoops - 1] = b;
-                        funcVals[numLoops - 1] = (float)(b);
+                        funcVals[numLoops - 1] = b;
                     }
                     else
                     {
@@ -740,11 +737,11 @@ namespace PhotoChemCAD
                             if (anLoops[i] + 1 <= loopLimit)
                             {
                                 anLoops[i]++;
-                                funcVals[i] = (float)(anLoops[i]);
+                                funcVals[i] = anLoops[i];
                                 break;
                             }
                             anLoops[i] = start;
-                            funcVals[i] = (float)(anLoops[i]);
+                            funcVals[i] = anLoops[i];
                         }
                     }
                 }
