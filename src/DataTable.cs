@@ -187,11 +187,11 @@ namespace PhotoChemCAD
 		/// </summary>
 		public void AdjustDGV(string headers, char ch) 
 		{
-			string[] astr1 = headers.Split(new char[] {ch});
-			int n = astr1.Count(); 
+			string[] headerNames = headers.Split(new char[] {ch});
+			int n = headerNames.Count(); 
 			AddColumns(n);
 			for (int i = 0; i < n; i++) {
-				this.Columns[i].HeaderText = astr1[i];
+				this.Columns[i].HeaderText = headerNames[i];
 			}
 			return;
 		}
@@ -204,8 +204,8 @@ namespace PhotoChemCAD
         {
 			int rn = this.RowCount;
 			for (int i = 0; i < rn; i++) {
-				this.Rows[i].Cells[1].Value = false;
-                this.Rows[i].Cells[2].Value = false;
+				this.Rows[i].Cells[TableTemplate.DBabs].Value = false;
+                this.Rows[i].Cells[TableTemplate.DBems].Value = false;
 			}
 			return;
 		}
@@ -216,38 +216,38 @@ namespace PhotoChemCAD
 		/// </summary>
 		public void SetCheckboxColumn(int colidx)
         {
-			string wk = this.Columns[colidx].HeaderText;
+			string headerText = this.Columns[colidx].HeaderText;
 			this.Columns.RemoveAt(colidx);
 			DataGridViewCheckBoxColumn chk = new DataGridViewCheckBoxColumn();
 			this.Columns.Insert(colidx, chk);
-			this.Columns[colidx].HeaderText = wk;
+			this.Columns[colidx].HeaderText = headerText;
 			this.Columns[colidx].SortMode = DataGridViewColumnSortMode.Programmatic;
 			return;
 		}
 
 		public void setColSortMode(string headers, char ch) 
 		{
-			string[] astr1 = headers.Split(new char[] {ch});
-			int n = astr1.Count(); 
+			string[] modes = headers.Split(new char[] {ch});
+			int n = modes.Count(); 
 			// Each code applies to the column at the same position; an unknown code leaves that
 			// column unchanged, and a non-integer code throws.
 			for (int i = 0; i < n; i++) { // 0:NotSortable, 1:Programmatic, 2:Automatic, 3:Hidden
-				int mode = int.Parse(astr1[i],CultureInfo.InvariantCulture.NumberFormat);
+				int mode = int.Parse(modes[i],CultureInfo.InvariantCulture.NumberFormat);
 				switch (mode)
                 {
-				    case 0:
+				    case TableTemplate.NOCOLSORT:
 					    this.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
 					    this.Columns[i].Visible = true;
                         break;
-				    case 1:
+				    case TableTemplate.COLCLICK:
 					    this.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic;
 					    this.Columns[i].Visible = true;
                         break;
-				    case 2:
+				    case TableTemplate.ALLOWCOLSORT:
 					    this.Columns[i].SortMode = DataGridViewColumnSortMode.Automatic;
 					    this.Columns[i].Visible = true;
                         break;
-					case 3:
+					case TableTemplate.COLHIDEN:
 						this.Columns[i].Visible = false;
                         break;
 				}
@@ -273,17 +273,17 @@ namespace PhotoChemCAD
 		{
 			this.Rows.Add();
 			int n = this.RowCount;
-			this.Rows[n - 1].Cells[1].Value = name;
-			this.Rows[n - 1].Cells[5].Value = solvent;
-			this.Rows[n - 1].Cells[3].Value = provider;
-			this.Rows[n - 1].Cells[2].Value = type;
-			this.Rows[n - 1].Cells[4].Value = conc;
-			this.Rows[n - 1].Cells[1].Style.ForeColor = color;
-			int ch = (int)'A';
+			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Value = name;
+			this.Rows[n - 1].Cells[TableTemplate.SPECsolvent].Value = solvent;
+			this.Rows[n - 1].Cells[TableTemplate.SPECprovider].Value = provider;
+			this.Rows[n - 1].Cells[TableTemplate.SPECtype].Value = type;
+			this.Rows[n - 1].Cells[TableTemplate.SPECconc].Value = conc;
+			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Style.ForeColor = color;
+			int ch = 'A';
 			for(int i = 0; i < n; i++)
 			{
 				this.Rows[i].HeaderCell.Value = "Remove "+ (char)(i+ch);
-				this.Rows[i].Cells[0].Value = "List";
+				this.Rows[i].Cells[TableTemplate.SPECsymbol].Value = "List";
 			}
             // A 1x1 bitmap gives a Graphics to measure text with; the header is made twice the
             // width of "Remove" so the letter suffix fits.
@@ -304,15 +304,15 @@ namespace PhotoChemCAD
 		{
 			this.Rows.Add();
 			int n = this.RowCount;
-			this.Rows[n - 1].Cells[1].Value = datafile;
-			this.Rows[n - 1].Cells[3].Value = provider;
-			this.Rows[n - 1].Cells[2].Value = type;
-			this.Rows[n - 1].Cells[1].Style.ForeColor = color;
-			int ch = (int)'A';
+			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Value = datafile;
+			this.Rows[n - 1].Cells[TableTemplate.SPECprovider].Value = provider;
+			this.Rows[n - 1].Cells[TableTemplate.SPECtype].Value = type;
+			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Style.ForeColor = color;
+			int ch = 'A';
 			for(int i = 0; i < n; i++)
 			{
 				this.Rows[i].HeaderCell.Value = "Remove "+ (char)(i+ch);
-				this.Rows[i].Cells[0].Value = "List";
+				this.Rows[i].Cells[TableTemplate.SPECsymbol].Value = "List";
 			}
             using (Bitmap bitmap = new Bitmap(1, 1))
             using (Graphics graphics = Graphics.FromImage(bitmap))
@@ -325,38 +325,37 @@ namespace PhotoChemCAD
 		}
 
 		/// <summary>
-		/// Appends one row per compound after the existing rows; astr1 and specFileList must have
-		/// at least astr.Count entries. Column 4 numbers compounds from 1 within this call, and
-		/// column 6 numbers from 10001 over the whole grid, e.g. off 5 and i 0 give 10006. Returns
-		/// the new row count.
+		/// Appends one row per compound after the existing rows; classes and specFileList must
+		/// have at least compounds.Count entries. Column 4 numbers compounds from 1 within this
+		/// call, and column 6 numbers from 10001 over the whole grid, e.g. off 5 and i 0 give 10006.
+		/// Returns the new row count.
 		/// </summary>
-		public int PopulateCompoundList(List<string> astr, List<string> astr1, string HeaderStr, int dbidx, List<string> specFileList)
+		public int PopulateCompoundList(List<string> compounds, List<string> classes, string HeaderStr, int dbidx, List<string> specFileList)
 		{
-			int cn = astr.Count; 
-			string[] ss = HeaderStr.Split(',') as string[];
+			int cn = compounds.Count; 
 			int off = this.RowCount;
 			for (int i = 0; i < cn; i++)
 			{
 				// Cells[i + off] relies on each new row being appended at the end, which holds
 				// only while no sort is active.
-				this.Rows.Add(new object[] { astr[i]});
-				this.Rows[i + off].Cells[1].Value = false;
-				this.Rows[i + off].Cells[2].Value = false;
-				this.Rows[i + off].Cells[4].Value = (i + 1).ToString();
-				this.Rows[i + off].Cells[3].Value = dbidx.ToString();
-				this.Rows[i + off].Cells[5].Value = astr1[i];
-				this.Rows[i + off].Cells[6].Value = (10000 + i + off + 1).ToString();
+				this.Rows.Add(new object[] { compounds[i]});
+				this.Rows[i + off].Cells[TableTemplate.DBabs].Value = false;
+				this.Rows[i + off].Cells[TableTemplate.DBems].Value = false;
+				this.Rows[i + off].Cells[TableTemplate.DBRecordIdx].Value = (i + 1).ToString();
+				this.Rows[i + off].Cells[TableTemplate.DBIdx].Value = dbidx.ToString();
+				this.Rows[i + off].Cells[TableTemplate.DBClassIdx].Value = classes[i];
+				this.Rows[i + off].Cells[TableTemplate.DBOrderIdx].Value = (10000 + i + off + 1).ToString();
 
 				// No "1," disables the checkbox in column 1, and no ",1" disables column 2; a
 				// value with both keeps both enabled.
 				string spectype = specFileList[i];
 				if (spectype.IndexOf("1,") < 0)
                 {
-					DisableCheckBox(i + off, 1);
+					DisableCheckBox(i + off, TableTemplate.DBabs);
 				}
 				if (spectype.IndexOf(",1") < 0)
                 {
-					DisableCheckBox(i + off, 2);
+					DisableCheckBox(i + off, TableTemplate.DBems);
 				}
 			}
 			this.RowHeadersVisible = false;
@@ -437,7 +436,7 @@ namespace PhotoChemCAD
 			int cnt = 0;
 			for (int i = 0; i < this.Rows.Count; i++) 
 			{
-				int db = int.Parse(this.Rows[i].Cells[3].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
+				int db = int.Parse(this.Rows[i].Cells[TableTemplate.DBIdx].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
 				if (db != dbidx) 
 				{
 					this.Rows[i].Visible = false;
@@ -462,9 +461,9 @@ namespace PhotoChemCAD
 			int index = 0;
 			for (int i = 0; i < this.Rows.Count; i++) 
 			{
-				string x = this.Rows[i].Cells[5].Value.ToString();
-				string[] astr = x.Split(sep); 
-				foreach (string s in astr)
+				string x = this.Rows[i].Cells[TableTemplate.DBClassIdx].Value.ToString();
+				string[] strs = x.Split(sep); 
+				foreach (string s in strs)
 				{
 					string str = s.Trim();
 					if (!(str.Equals(name)))
@@ -480,7 +479,7 @@ namespace PhotoChemCAD
 					}
 				}
 			}
-			dbidx = int.Parse(this.Rows[index].Cells[3].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
+			dbidx = int.Parse(this.Rows[index].Cells[TableTemplate.DBIdx].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
 			return cnt;
 		}
 
@@ -494,7 +493,7 @@ namespace PhotoChemCAD
 			int index = 0;
 			for (int i = 0; i < this.Rows.Count; i++) 
 			{
-				string x = this.Rows[i].Cells[5].Value.ToString();
+				string x = this.Rows[i].Cells[TableTemplate.DBClassIdx].Value.ToString();
 				string[] strs = x.Split(sep); 
                 bool flag = false;
 				for (int c = 0; c < strs.Length; c++)
@@ -511,7 +510,7 @@ namespace PhotoChemCAD
 				}
 				if (!flag) this.Rows[i].Visible = false;
 			}
-			dbidx = int.Parse(this.Rows[index].Cells[3].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
+			dbidx = int.Parse(this.Rows[index].Cells[TableTemplate.DBIdx].Value.ToString(),CultureInfo.InvariantCulture.NumberFormat);
 			return cnt;
 		}
 
@@ -525,7 +524,7 @@ namespace PhotoChemCAD
             int index = 0;
             for (int j = 0; j < this.Rows.Count; j++)
             {
-                string str = this.Rows[j].Cells[5].Value.ToString();
+                string str = this.Rows[j].Cells[TableTemplate.DBClassIdx].Value.ToString();
                 string[] strs = str.Split(sep);
                 List<string> compoundName = strs.Select(s => s.Trim()).ToList();
                 bool flag = true;
@@ -550,7 +549,7 @@ namespace PhotoChemCAD
                 }
             }
 
-            dbidx = int.Parse(this.Rows[index].Cells[3].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+            dbidx = int.Parse(this.Rows[index].Cells[TableTemplate.DBIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
             return cnt;
 		}
 
@@ -570,7 +569,7 @@ namespace PhotoChemCAD
 		/// </summary>
 		public void Sort(ListSortDirection direction)
 		{
-			this.Sort(this.Columns[6],direction);
+			this.Sort(this.Columns[TableTemplate.DBOrderIdx],direction);
 			return;
 		}
 
@@ -656,7 +655,7 @@ namespace PhotoChemCAD
             List<string> save = new List<string>();
             for (int i = 0; i < this.Rows.Count; i++)
             {
-                string latestLog = this.Rows[i].Cells[2].Value.ToString()+ " = " + this.Rows[i].Cells[1].Value.ToString();
+                string latestLog = this.Rows[i].Cells[TableTemplate.DATAVariable].Value.ToString()+ " = " + this.Rows[i].Cells[TableTemplate.DATAValue].Value.ToString();
     	        save.Add(latestLog);
             }
             return save;
