@@ -118,17 +118,17 @@ namespace PhotoChemCAD
 
         // With the 65-pixel designer button the name column gets 195 pixels and each box column 42
         // (65 / 2 + 10).
-        dataGridView1.SetColumnWidth(0, buttonwidth * 3);
-        dataGridView1.SetColumnWidth(1, buttonwidth / 2 + 10);
-        dataGridView1.SetColumnWidth(2, buttonwidth / 2 + 10);
+        dataGridView1.SetColumnWidth(TableTemplate.DBcompound, buttonwidth * 3);
+        dataGridView1.SetColumnWidth(TableTemplate.DBabs, buttonwidth / 2 + 10);
+        dataGridView1.SetColumnWidth(TableTemplate.DBems, buttonwidth / 2 + 10);
 
     }
 
 
     public int GetCurrentRowIndx(Point pt)
     {
-        int structureIdx = pt.X;
-        int DBIdx = pt.Y;
+        int dbIdx = pt.X;
+        int recordIdx = pt.Y;
 
         int n = dataGridView1.Rows.Count;
         for (int i = 0; i < n; i++)
@@ -136,11 +136,11 @@ namespace PhotoChemCAD
             // Column 3 holds the database index and column 4 the record index, both written as
             // invariant-culture integers, so a Point from picIndex maps back to one row only when
             // both match.
-            int s = int.Parse(dataGridView1.Rows[i].Cells[3].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
-            if (s == structureIdx)
+            int s = int.Parse(dataGridView1.Rows[i].Cells[TableTemplate.DBIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+            if (s == dbIdx)
             {
-                int c = int.Parse(dataGridView1.Rows[i].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
-                if (c == DBIdx)
+                int c = int.Parse(dataGridView1.Rows[i].Cells[TableTemplate.DBRecordIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+                if (c == recordIdx)
                 {
                     return i;
                 }
@@ -155,16 +155,15 @@ namespace PhotoChemCAD
     {
         if (e.RowIndex < 0) return;
 
-        if (e.ColumnIndex != 1 && e.ColumnIndex != 2) return;
-        DataGridViewCheckBoxCell cell = new DataGridViewCheckBoxCell();
-        cell = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
+        if (e.ColumnIndex != TableTemplate.DBabs && e.ColumnIndex != TableTemplate.DBems) return;
+        DataGridViewCheckBoxCell cell = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
         // A dark-gray check box marks a spectrum that is not available for this row, so clicking
         // it does nothing (Mono does not keep a cell's FlatStyle). Mono also raises this event for
         // a right click, which CellMouseClick has handled; the button is noted on mouse down.
         if (cell.Style.ForeColor == Color.DarkGray || bRightClick) return;
-        int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString());
-        int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+        int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBIdx].Value.ToString());
+        int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBRecordIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
         // A left click on column 0 already showed the structure and set picIndex for this
         // compound, so they are only refreshed when the click lands on another compound.
@@ -191,15 +190,15 @@ namespace PhotoChemCAD
                 {
                     bool b = false;
 
-                    if (e.ColumnIndex == 1)
+                    if (e.ColumnIndex == TableTemplate.DBabs)
                     {
-                        String header = dataGridView1.Columns[1].HeaderText;
-                        b = MainForm.AddToSelectedSpecForm(i, j, header, 1);
+                        String header = dataGridView1.Columns[TableTemplate.DBabs].HeaderText;
+                        b = MainForm.AddToSelectedSpecForm(i, j, header, TableTemplate.DBabs);
                     }
-                    else if (e.ColumnIndex == 2)
+                    else if (e.ColumnIndex == TableTemplate.DBems)
                     {
-                        String header = dataGridView1.Columns[2].HeaderText;
-                        b = MainForm.AddToSelectedSpecForm(i, j, header, 2);
+                        String header = dataGridView1.Columns[TableTemplate.DBems].HeaderText;
+                        b = MainForm.AddToSelectedSpecForm(i, j, header, TableTemplate.DBems);
                     }
 
                     // The box is ticked only when the main form accepted the spectrum; on refusal
@@ -236,7 +235,7 @@ namespace PhotoChemCAD
     {
         // The header string fixes the column order that the rest of this class relies on: 0 name,
         // 1 and 2 spectrum boxes, 3 database index, 4 record index.
-        dataGridView1.PopulateCompoundList(Compounds, classlist, "Compound,Abs,Ems,DBIdx,DBRecordIdx,Class,Order", dbidx, specFileList);
+        dataGridView1.PopulateCompoundList(Compounds, classlist, TableTemplate.DBheader, dbidx, specFileList);
 
 
 
@@ -314,12 +313,12 @@ namespace PhotoChemCAD
     {
         #region dtaGridView event ctlick routine
         if (e.RowIndex < 0) return;       
-        if (e.ColumnIndex != 0) return;
+        if (e.ColumnIndex != TableTemplate.DBcompound) return;
 
         _PreviousSelectedRowIndex = e.RowIndex;
 
-        int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
-        int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+        int i = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+        int j = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBRecordIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
         DisplayStructure(i, j);
 
@@ -353,13 +352,13 @@ namespace PhotoChemCAD
     private void cmbClass_SelectedIndexChanged(object sender, System.EventArgs e)
     {
 
-        int count, dbtype;
-        // The returned dbtype is a database index, passed through GetDBTypeIndex to choose the
+        int count, dbidx;
+        // The returned dbidx is a database index, passed through GetDBTypeIndex to choose the
         // column layout; the label then shows only the rows left visible by the class filter.
-        count = dataGridView1.HideNoMatchRows(cmbClass.SelectedItem.ToString(), '&', out dbtype);
+        count = dataGridView1.HideNoMatchRows(cmbClass.SelectedItem.ToString(), '&', out dbidx);
 
         lblTotalCompounds.Text = total + count.ToString();
-        setDatabaseTableLayout(MainForm.myData.GetDBTypeIndex(dbtype));
+        setDatabaseTableLayout(MainForm.myData.GetDBTypeIndex(dbidx));
 
     }
 
@@ -393,22 +392,22 @@ namespace PhotoChemCAD
 
         if (sd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
         {
-            string personLocation = sd.FileName;
+            string fileName = sd.FileName;
 
-            FileInfo t = new FileInfo(personLocation);
+            FileInfo fileInfo = new FileInfo(fileName);
 
-            StreamWriter Tex = t.CreateText();
+            StreamWriter sw = fileInfo.CreateText();
 
             // Each listed row's name in column 0 is written on its own line, so the file holds one
             // compound per line; rows of the other databases are hidden and left out.
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
                 if (!dataGridView1.Rows[i].Visible) continue;
-                string celstr = dataGridView1.Rows[i].Cells[0].Value.ToString();
-                Tex.Write(celstr);
-                Tex.Write(Tex.NewLine);
+                string celstr = dataGridView1.Rows[i].Cells[TableTemplate.DBcompound].Value.ToString();
+                sw.Write(celstr);
+                sw.Write(sw.NewLine);
             }
-            Tex.Close();
+            sw.Close();
         }
     }
 
@@ -422,29 +421,29 @@ namespace PhotoChemCAD
        
         // Index comes from GetDBTypeIndex; each branch sets the sort mode of all seven columns and
         // renames the spectrum boxes to suit that type of database.
-        if (Index == 2 || Index == 5) //spectrum
+        if (Index == 2 || Index == 5) //lamp
         {
 
-            setColSortMode("2,3,0,3,3,3,3", ',');
-            setCoHeader(2, "Els");
+            setColSortMode(TableTemplate.DBLightSourcecolmode, ',');
+            setCoHeader(TableTemplate.DBems, "Els");
         }
-        else if (Index == 1) //lamp
+        else if (Index == 1) //spectrum
         {
-            setColSortMode("2,0,0,3,3,3,3", ',');
-            setCoHeader(1, "Abs");
-            setCoHeader(2, "Ems");
+            setColSortMode(TableTemplate.DBcolmode, ',');
+            setCoHeader(TableTemplate.DBabs, "Abs");
+            setCoHeader(TableTemplate.DBems, "Ems");
 
 
         }
         else if (Index == 3 || Index == 6)
         {
-            setColSortMode("2,0,3,3,3,3,3", ',');
-            setCoHeader(1, "Fil");
+            setColSortMode(TableTemplate.DBFilterOrPMTcolmode, ',');
+            setCoHeader(TableTemplate.DBabs, "Fil");
         }
         else if (Index == 4 || Index == 7)
         {
-            setColSortMode("2,0,3,3,3,3,3", ',');
-            setCoHeader(1, "PMT");
+            setColSortMode(TableTemplate.DBFilterOrPMTcolmode, ',');
+            setCoHeader(TableTemplate.DBabs, "PMT");
         }
        
 
@@ -465,7 +464,7 @@ namespace PhotoChemCAD
         MainForm.myData.RemoveDB(comboBox1.SelectedIndex + 1);
         // Rows are removed by matching column 3 against the database index, before the combo entry
         // goes, because the index is read from the current selection.
-        dataGridView1.RemoveRows(3, comboBox1.SelectedIndex + 1, 1);
+        dataGridView1.RemoveRows(TableTemplate.DBIdx, comboBox1.SelectedIndex + 1, 1);
         comboBox1.Items.RemoveAt(comboBox1.SelectedIndex);
         // Keeps currentDBidx equal to the number of loaded databases so AddToDatabaseList picks
         // the right entry next time.
@@ -485,29 +484,27 @@ namespace PhotoChemCAD
         // handled by CellContentClick.
         if (e.Button != MouseButtons.Right) return; //only right click selects spectra
         if (e.RowIndex < 0) return;
-        if (e.ColumnIndex != 1 && e.ColumnIndex != 2) return;
+        if (e.ColumnIndex != TableTemplate.DBabs && e.ColumnIndex != TableTemplate.DBems) return;
   
-        DataGridViewCheckBoxCell cell = new DataGridViewCheckBoxCell();
-        cell = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[1];
+        DataGridViewCheckBoxCell cell = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBabs];
 
-        DataGridViewCheckBoxCell cellemission = new DataGridViewCheckBoxCell();
-        cellemission = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[2];
+        DataGridViewCheckBoxCell cellemission = (DataGridViewCheckBoxCell)dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBems];
 
 
-        int structureindex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[3].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
-        int compoundIndex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[4].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+        int dbIndex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
+        int compoundIndex = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[TableTemplate.DBRecordIdx].Value.ToString(), CultureInfo.InvariantCulture.NumberFormat);
 
-        if (MainForm.myData.picIndex != new Point(structureindex, compoundIndex))
+        if (MainForm.myData.picIndex != new Point(dbIndex, compoundIndex))
         {
-            DisplayStructure(structureindex, compoundIndex);
-            MainForm.myData.picIndex = new Point(structureindex, compoundIndex);
+            DisplayStructure(dbIndex, compoundIndex);
+            MainForm.myData.picIndex = new Point(dbIndex, compoundIndex);
         }
 
 
         if (cell.Value == null) cell.Value = false;
         if (cellemission.Value == null) cellemission.Value = false;
 
-        String dbtype = dataGridView1.Columns[1].HeaderText;
+        String dbtype = dataGridView1.Columns[TableTemplate.DBabs].HeaderText;
         bool b = false;
 
         // Nothing is added when either spectrum is already ticked, so a right click never adds a
@@ -519,7 +516,7 @@ namespace PhotoChemCAD
                 //spectrum abs
                 if (cell.Style.ForeColor != Color.DarkGray)
                 {
-                    b = MainForm.AddToSelectedSpecForm(structureindex, compoundIndex, dbtype, 1);
+                    b = MainForm.AddToSelectedSpecForm(dbIndex, compoundIndex, dbtype, TableTemplate.DBabs);
                     if (b) cell.Value = true;
                     else
                     {
@@ -535,8 +532,8 @@ namespace PhotoChemCAD
                 if (cellemission.Style.ForeColor != Color.DarkGray)
                 {
                     {
-                        dbtype = dataGridView1.Columns[2].HeaderText;
-                        b = MainForm.AddToSelectedSpecForm(structureindex, compoundIndex, dbtype, 2);
+                        dbtype = dataGridView1.Columns[TableTemplate.DBems].HeaderText;
+                        b = MainForm.AddToSelectedSpecForm(dbIndex, compoundIndex, dbtype, TableTemplate.DBems);
 
                     if (b) cellemission.Value = true;
                     else
@@ -581,19 +578,19 @@ namespace PhotoChemCAD
             // Without union or intersection chosen there is no rule to combine the classes, so the
             // grid is left as it is.
             if (dlg.bUnion == false && dlg.bIntersection == false) return;
-            int dbtype = 0;
+            int dbidx = 0;
             int selcount = 0;
             if (dlg.bUnion)
             {
-                selcount = dataGridView1.HideNoMatchRowsUnion(dlg.selectedClasses, '&', out dbtype);
+                selcount = dataGridView1.HideNoMatchRowsUnion(dlg.selectedClasses, '&', out dbidx);
             }
             else if (dlg.bIntersection)
             {
-                selcount = dataGridView1.HideNoMatchRowsIntersection(dlg.selectedClasses, '&', out dbtype);
+                selcount = dataGridView1.HideNoMatchRowsIntersection(dlg.selectedClasses, '&', out dbidx);
             }
 
             lblTotalCompounds.Text = total + selcount.ToString();
-            setDatabaseTableLayout(MainForm.myData.GetDBTypeIndex(dbtype));
+            setDatabaseTableLayout(MainForm.myData.GetDBTypeIndex(dbidx));
 
         }
     }
