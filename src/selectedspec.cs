@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -136,7 +135,7 @@ namespace PhotoChemCAD
 		public void SetRowColor(int rix, Color color)
 		{
 			// Column 1 holds the data file name, whose text colour mirrors the plot colour.
-			dataGridView1.Rows[rix].Cells[1].Style.ForeColor = color;
+			dataGridView1.Rows[rix].Cells[TableTemplate.SPECcompound].Style.ForeColor = color;
 		}
 
         /**************************************************************************
@@ -152,7 +151,7 @@ namespace PhotoChemCAD
                 // the name.
                 string name = dataGridView1.Rows[i].HeaderCell.Value.ToString().Replace("Remove", "").Trim();
                 // Throws if the Type cell of any row was never filled.
-                string type = dataGridView1.Rows[i].Cells[2].Value.ToString();
+                string type = dataGridView1.Rows[i].Cells[TableTemplate.SPECtype].Value.ToString();
                 specList.Add(name + " (" + type + ")");
             }
             return specList;
@@ -179,12 +178,12 @@ namespace PhotoChemCAD
 	        if ( e.RowIndex < 0 )
 	            return ;
 
-	        if ( e.ColumnIndex == 1 )     // item color
+	        if ( e.ColumnIndex == TableTemplate.SPECcompound )     // item color
 	        {
 	            MainForm.myData.bClickedListdata = false;
 	            MainForm.SetClickStatus(e.RowIndex, true);
 	        }
-	        else if ( e.ColumnIndex == 0 )
+	        else if ( e.ColumnIndex == TableTemplate.SPECsymbol )
 	        {
 	            // Click status is reset only when the current spectrum changes, but the data list
 	            // is refreshed on every click.
