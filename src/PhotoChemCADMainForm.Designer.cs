@@ -79,7 +79,7 @@ namespace PhotoChemCAD
             this.toolStripForster = new System.Windows.Forms.ToolStripButton();
             this.toolStripMCA = new System.Windows.Forms.ToolStripButton();
             this.toolStripOscillator = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripFlowCytometry = new System.Windows.Forms.ToolStripButton();
             this.toolStripGoutermanButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripBlackbody = new System.Windows.Forms.ToolStripButton();
@@ -420,7 +420,7 @@ namespace PhotoChemCAD
             this.toolStripForster,
             this.toolStripMCA,
             this.toolStripOscillator,
-            this.toolStripButton1,
+            this.toolStripFlowCytometry,
             this.toolStripGoutermanButton,
             this.toolStripSeparator6,
             this.toolStripBlackbody,
@@ -545,18 +545,18 @@ namespace PhotoChemCAD
             this.toolStripOscillator.ToolTipText = "Oscillator Strength Calculation";
             this.toolStripOscillator.Click += new System.EventHandler(this.toolStripOscillator_Click);
             // 
-            // toolStripButton1
+            // toolStripFlowCytometry
             // 
-            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Enabled = false;
-            this.toolStripButton1.Image = global::PhotoChemCAD.Properties.Resources.flowcytometry;
-            this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size(23, 22);
-            this.toolStripButton1.Text = "toolStripFlowCytometry";
-            this.toolStripButton1.ToolTipText = "FlowCytometry assessment";
-            this.toolStripButton1.Visible = false;
-            this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.toolStripFlowCytometry.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripFlowCytometry.Enabled = false;
+            this.toolStripFlowCytometry.Image = global::PhotoChemCAD.Properties.Resources.flowcytometry;
+            this.toolStripFlowCytometry.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripFlowCytometry.Name = "toolStripFlowCytometry";
+            this.toolStripFlowCytometry.Size = new System.Drawing.Size(23, 22);
+            this.toolStripFlowCytometry.Text = "toolStripFlowCytometry";
+            this.toolStripFlowCytometry.ToolTipText = "FlowCytometry assessment";
+            this.toolStripFlowCytometry.Visible = false;
+            this.toolStripFlowCytometry.Click += new System.EventHandler(this.toolStripFlowCytometry_Click);
             // 
             // toolStripGoutermanButton
             // 
@@ -755,7 +755,7 @@ namespace PhotoChemCAD
         private System.Windows.Forms.ToolStripMenuItem setGraphToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
         private System.Windows.Forms.ToolStripMenuItem flowCytometryBrightnessAssessmentToolStripMenuItem;
-        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripButton toolStripFlowCytometry;
         private System.Windows.Forms.ToolStripMenuItem goutermansEquationToolStripMenuItem;
         private System.Windows.Forms.ToolStripButton toolStripGoutermanButton;
         private System.Windows.Forms.ToolStripMenuItem databaseConversionToolStripMenuItem;

@@ -33,13 +33,13 @@ namespace PhotoChemCAD
             myData = new PhotochemcadData();
             myChartPlot = new chartplot();
             myDbBrower = new dbbrowser();
-            myDbBrower.AdjustDGV("Compound,Abs,Ems,DBIdx,DBRecordIdx,Class,Order",',');
-            myDbBrower.setColSortMode("2,0,0,3,3,3,3", ',');
+            myDbBrower.AdjustDGV(TableTemplate.DBheader,',');
+            myDbBrower.setColSortMode(TableTemplate.DBcolmode, ',');
             myDbBrower.SetReadOnly();
 
             mySelectedSpec = new selectedspec();
-            mySelectedSpec.AdjustDGV("Data,Compound,Type,λ (nm),Ɛ or Φf,Solvent", ',');
-            mySelectedSpec.setColSortMode("0,0,0,0,0",',');
+            mySelectedSpec.AdjustDGV(TableTemplate.SPECHeader, ',');
+            mySelectedSpec.setColSortMode(TableTemplate.SPECColmode,',');
             mySelectedSpec.SetReadOnly();
             myChartPlot.MdiParent = this;
             myDbBrower.MdiParent = this;
@@ -140,25 +140,25 @@ namespace PhotoChemCAD
                 myDbBrower.AddToDatabaseList(dlg.SafeFileName);
 
 
-                List<string> nameList = new List<string>();
-                List<string> fileList = new List<string>();
                 List<string> classlist = new List<string>();
-                // Older-format databases use their own loader. Both loaders fill the name and file
-                // lists passed in.
+                List<string> fileList = new List<string>();
+                List<string> nameList = new List<string>();
+                // Older-format databases use their own loader. Both loaders fill the class and file
+                // lists passed in and return the compound names.
                 if (myData.GetDatabaseType(dlgfile) == (int)dbTypeIndex.PHOTOCHEMCADv2)
                 {
-                    classlist = myData.LoadAllCompounds(dlgfile, nameList, fileList);
+                    nameList = myData.LoadAllCompounds(dlgfile, classlist, fileList);
                 }
                 else
                 {
-                    classlist = myData.LoadAllCompoundsNew(dlgfile, nameList, fileList);
+                    nameList = myData.LoadAllCompoundsNew(dlgfile, classlist, fileList);
                 }
 
                 int cidx = myData.DatabaseIdx;
                 myDbBrower.setDatabaseTableLayout(dlg.FilterIndex);
-                myDbBrower.listCompounds(classlist, nameList, cidx, fileList);
+                myDbBrower.listCompounds(nameList, classlist, cidx, fileList);
 
-                myDbBrower.listClasses(nameList, '&');
+                myDbBrower.listClasses(classlist, '&');
             }
         }
 
@@ -566,8 +566,8 @@ namespace PhotoChemCAD
             }
             listSpecData.Add(specidx);
             DataEditor dataedit = new DataEditor(specidx,this);
-            dataedit.AdjustDGV("Paramater,Value,Varible", ',');
-            dataedit.setColSortMode("0,0,3", ',');
+            dataedit.AdjustDGV(TableTemplate.DATAHeader, ',');
+            dataedit.setColSortMode(TableTemplate.DATAColmode, ',');
             dataedit.InitializeDataTable();
             dataedit.SetReadOnly();
             dataedit.Show();
@@ -592,8 +592,8 @@ namespace PhotoChemCAD
         private void addDabaseToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DatabaseEditor edit = new DatabaseEditor();
-            edit.AdjustDGV("Paramater,Value,Varible", ',');
-            edit.setColSortMode("0,0,3", ',');
+            edit.AdjustDGV(TableTemplate.DATAHeader, ',');
+            edit.setColSortMode(TableTemplate.DATAColmode, ',');
             edit.InilializeDatabaseTable();
             edit.SetReadOnly();
             edit.ShowDialog();
@@ -850,7 +850,7 @@ namespace PhotoChemCAD
         Spectrum CreateOneFormulaSpectrum(float low, float high, List<string> oneFormula)
         {
             Spectrum spec = new Spectrum();
-            Spectrum refSpec = new Spectrum();
+            Spectrum refSpec;
 
             PointF pt = new PointF();
             float lowY = 0;
@@ -960,8 +960,7 @@ namespace PhotoChemCAD
         /// </summary>
         bool CalculateOneFormulaSpectrumEpsilon(float averageWave, List<string> oneFormula, out float specFinalEpsilon, out string solvent, out float epsilonPeakHeight)
         {
-            Spectrum spec = new Spectrum();
-            Spectrum refSpec = new Spectrum();
+            Spectrum refSpec;
 
             specFinalEpsilon = 0;
             solvent = "";
@@ -1107,9 +1106,9 @@ namespace PhotoChemCAD
         private void energyTransferSimulationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int count;
-            List<int> retlist = mySelectedSpec.GetSelectedCells(1,out count);
+            List<int> retlist = mySelectedSpec.GetSelectedCells(TableTemplate.SPECcompound, out count);
             List<int> emslist = new List<int>();    
-                Spectrum retspec = new Spectrum();
+                Spectrum retspec;
                 for (int i = 0; i < retlist.Count; i++)
                 {
                     int idx = retlist[i];
@@ -1142,31 +1141,31 @@ namespace PhotoChemCAD
                 // Emission spectra are normalised before the dialog, so the fractions it returns
                 // apply to normalised curves.
                 myData.NormalizeAllEMS(); //normalization
-                EnergyTransfer smca = new EnergyTransfer(emslist, myData);
-                smca.bCalculatorOnly = calculatorOnly;
-                if (smca.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                EnergyTransfer et = new EnergyTransfer(emslist, myData);
+                et.bCalculatorOnly = calculatorOnly;
+                if (et.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    if(smca.bCalculatorOnly)
+                    if(et.bCalculatorOnly)
                     {
                         return;
                     }
                     List<string> symbolList = mySelectedSpec.GetSymbolList();
                     List<string> formula = new List<string>();
-                    List<float> pflist = smca.pFractions;
-                    List<float> pTlist = smca.pTs;
-                    float lsq = smca.lsq;
+                    List<float> pflist = et.pFractions;
+                    List<float> pTlist = et.pTs;
+                    float lsq = et.lsq;
                     float total=0;
                     // startPosition skips leading rows, for example the array spectrum in reverse
                     // analysis. pflist is indexed relative to that offset.
-                    for (int i = smca.startPosition; i < emslist.Count; i++)
+                    for (int i = et.startPosition; i < emslist.Count; i++)
                     {
-                        string formulaString = symbolList[emslist[i]] + "," + pflist[i-smca.startPosition].ToString() + ",," + emslist[i].ToString()+","+myData.SelectedSpectra[0].DataType;
+                        string formulaString = symbolList[emslist[i]] + "," + pflist[i-et.startPosition].ToString() + ",," + emslist[i].ToString()+","+myData.SelectedSpectra[0].DataType;
                         formula.Add(formulaString);
-                        total += pflist[i - smca.startPosition]; 
+                        total += pflist[i - et.startPosition]; 
                     }
                     Spectrum newSpec = CreateOneFormulaSpectrum(myData.totalLowX, myData.totalHighX, formula);
                     string specName = "Reverse analysis: resulting emission spectrum";
-                    if (smca.bForwardAnalysis)
+                    if (et.bForwardAnalysis)
                     {
                         specName = "Forward analysis: resulting emission spectrum";
                     }
@@ -1175,7 +1174,7 @@ namespace PhotoChemCAD
                     newSpec.SpecType = "Ems";
                     newSpec.myColor = myData.GetNextColor();
 
-                    newSpec.fQuantumYield = smca.newTotalQY;
+                    newSpec.fQuantumYield = et.newTotalQY;
                     myData.AddSpecToSpectrumList(newSpec,new Point(-1,-1),-1, specName);
 
                     string maxcol = "";
@@ -1184,8 +1183,8 @@ namespace PhotoChemCAD
                     // As in the MCA path, the appended entry makes the residual take the first
                     // selected row minus the new fit.
                     retlist.Add(myData.SelectedSpectra.Count - 1);
-                    myData.NormalizeAllEMSByQuantumYield(emslist,smca.startPosition);
-                    if (!smca.bForwardAnalysis)
+                    myData.NormalizeAllEMSByQuantumYield(emslist,et.startPosition);
+                    if (!et.bForwardAnalysis)
                     {
                         Spectrum resSpec = computeResidualspectrum(symbolList, retlist);
                         resSpec.DataType = myData.SelectedSpectra[retlist[0]].DataType;
@@ -1238,7 +1237,7 @@ namespace PhotoChemCAD
         private void forsterEnergyTransferToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int count;
-           List<int> retlist = mySelectedSpec.GetSelectedCells(1,out count);
+           List<int> retlist = mySelectedSpec.GetSelectedCells(TableTemplate.SPECcompound, out count);
            string bigMessage = "Forster Energy Transfer:  Open one emission spectrum (for the donor) and one absorption spectrum (for the acceptor) to calculate the Forster energy transfer efficiency, or highlight both data files in the Data File window.  Then click the module icon on the toolbar.";
            string titleMsg = "Forster Energy Transfer";
             if (retlist.Count !=2 && count !=2)
@@ -1295,7 +1294,7 @@ namespace PhotoChemCAD
         {
 
             int count;
-            List<int> retlist = mySelectedSpec.GetSelectedCells(1, out count);
+            List<int> retlist = mySelectedSpec.GetSelectedCells(TableTemplate.SPECcompound, out count);
             string bigMessage = "Natural Radiative Lifetime:  Open the emission spectrum and the absorption spectrum of the desired compound, or highlight the data files in the Data File window and click the module icon on the toolbar.";
             string titleMsg = "Natural Radiative Lifetime";
             if (retlist.Count != 2 && count != 2)
@@ -1358,7 +1357,7 @@ namespace PhotoChemCAD
         private void oscillatorStrengthCalculatorToolStripMenuItem_Click(object sender, EventArgs e)
         {
              int count;
-            List<int> retlist = mySelectedSpec.GetSelectedCells(1,out count);
+            List<int> retlist = mySelectedSpec.GetSelectedCells(TableTemplate.SPECcompound, out count);
             string bigMessage = "Oscillator Strength Calculation:  Open the absorption spectrum of the desired compound, or highlight the data file in the Data File window.  Then click the module icon on the toolbar.";
             string titleMsg = "Oscillator Strength Calculation";
             if (retlist.Count != 1 && count != 1)
@@ -1445,7 +1444,7 @@ namespace PhotoChemCAD
         private void mcaToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int count;
-            List<int> retlist = mySelectedSpec.GetSelectedCells(1,out count);
+            List<int> retlist = mySelectedSpec.GetSelectedCells(TableTemplate.SPECcompound, out count);
             string bigMessage = "Multiple Component Analysis:  First open the spectrum for the composite sample.  Then the spectra of the compounds which give rise to the composite sample (in any order and as many as you wish).  Then, highlight the data file in the Data File window and click the module icon on the toolbar.  A minimum of 3 data files must be selected of a single type (ems or abs) before 'Multiple Component Analysis' can be performed.";
             string titleMsg = "Multiple Component Analysis";
             if (retlist.Count < 3 )
@@ -1456,9 +1455,7 @@ namespace PhotoChemCAD
 
             int absCount = 0;
             int emsCount = 0;
-            Spectrum spec1 = new Spectrum();
-            Spectrum spec2 = new Spectrum();
-            Spectrum spec3 = new Spectrum();
+            Spectrum spec1;
 
               for (int i =0;i< retlist.Count;i++)
             {
@@ -1467,12 +1464,10 @@ namespace PhotoChemCAD
                 if (spec1.DataType == "Ems")
                 {
                     emsCount++;
-                    spec2 = myData.SelectedSpectra[idx];
                 }
                 else
                 {
                     absCount++;
-                    spec3 = myData.SelectedSpectra[idx];
                 }
               }
 
@@ -1519,8 +1514,8 @@ namespace PhotoChemCAD
 
                 float minw = mca.minWave;
                 float maxw = mca.maxWave;
-                float rarea = resSpec.GetSelectedArea(minw,maxw,0.1f,1);
-                float tarea = myData.SelectedSpectra[retlist[0]].GetSelectedArea(minw,maxw,0.1f,1);
+                float rarea = resSpec.GetSelectedArea(minw,maxw,0.1f,(int)PLTCConstants.xUnitTypes.WAVELENGTH);
+                float tarea = myData.SelectedSpectra[retlist[0]].GetSelectedArea(minw,maxw,0.1f,(int)PLTCConstants.xUnitTypes.WAVELENGTH);
                 // The match percentage compares residual area to composite area over the fitted
                 // range. For example, a residual area of 5 against 100 gives 95.0%. A composite
                 // area of zero makes this divide by zero.
@@ -1662,7 +1657,7 @@ namespace PhotoChemCAD
             List<int> pmtset = new List<int>();
             
 
-            Spectrum retspec = new Spectrum();
+            Spectrum retspec;
             for (int i = 0; i < retlist.Count; i++)
             {
                 int idx = retlist[i];
@@ -1694,12 +1689,12 @@ namespace PhotoChemCAD
                 return;
             }
 
-            FlowCytometry sbb = new FlowCytometry(emsset, absset, filterset, pmtset, myData);
-            sbb.MainForm = this;
-            sbb.Show();
+            FlowCytometry fc = new FlowCytometry(emsset, absset, filterset, pmtset, myData);
+            fc.MainForm = this;
+            fc.Show();
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void toolStripFlowCytometry_Click(object sender, EventArgs e)
         {
             if (bhelpclick)
             {
