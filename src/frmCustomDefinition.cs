@@ -58,7 +58,7 @@ namespace PhotoChemCAD
                 this.Size = new System.Drawing.Size(344, 370);
                 // This seed text starts with "My Filter", so Ok validates the three text boxes
                 // unless the user picks something else first.
-                this.txtSpecification.Text = "My Filter(300_20_100)";
+                this.txtSpecification.Text = Constants.filterHeader + "(300_20_100)";
                 this.lblListTitle.Text = "Filter Specification";
                 this.Text = "Filter Selection";
                 // The text before each '|' is the description shown in the file dialog, and the
@@ -284,7 +284,7 @@ namespace PhotoChemCAD
             // Only a specification that starts with "My Filter" comes from the three text boxes,
             // so only that kind goes through the range checks. List entries and file paths are
             // accepted as they are.
-            if (txtSpecification.Text.IndexOf("My Filter") == 0)
+            if (txtSpecification.Text.IndexOf(Constants.filterHeader) == 0)
             {
                 if (!IsValidCustomSpecification()) return;
             }
@@ -380,17 +380,17 @@ namespace PhotoChemCAD
         /// </summary>
         private void txtPeak_TextChanged(object sender, EventArgs e)
         {
-            CreateCustomFilterDefinition("My Filter");
+            CreateCustomFilterDefinition(Constants.filterHeader);
         }
 
         private void txtWidth_TextChanged(object sender, EventArgs e)
         {
-            CreateCustomFilterDefinition("My Filter");
+            CreateCustomFilterDefinition(Constants.filterHeader);
         }
 
         private void txtTransmittance_TextChanged(object sender, EventArgs e)
         {
-            CreateCustomFilterDefinition("My Filter");
+            CreateCustomFilterDefinition(Constants.filterHeader);
         }
 
         private void btnBrower_Click(object sender, EventArgs e)
