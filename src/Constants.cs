@@ -112,14 +112,13 @@ namespace PhotoChemCAD
         /// </summary>
         public const string SPECColmode = "0,0,0,0,0";
         /// <summary>
-        /// These indexes match the order of the names in SPECHeader, so index 3 is the λ (nm)
-        /// column.
+        /// These indexes match the order of the names in SPECHeader.
         /// </summary>
-        public const int SPECsymbol = 0;
+        public const int SPECdata = 0;
         public const int SPECcompound = 1;
         public const int SPECtype = 2;
-        public const int SPECprovider = 3;
-        public const int SPECconc = 4;
+        public const int SPECwavelength = 3;
+        public const int SPECepsilonOrQY = 4;
         public const int SPECsolvent = 5;
 
         public const string DATAHeader = "Paramater,Value,Varible";

@@ -269,21 +269,21 @@ namespace PhotoChemCAD
 		/// Adds one row and then renumbers every header "Remove A", "Remove B" and so on by
 		/// position; past 26 rows the labels run beyond 'Z' into other characters.
 		/// </summary>
-		public void PopulateDataFile(string solvent, string type, Color color, string provider, string conc, string name) 
+		public void PopulateDataFile(string solvent, string type, Color color, string wave, string EorQYvalue, string name) 
 		{
 			this.Rows.Add();
 			int n = this.RowCount;
 			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Value = name;
 			this.Rows[n - 1].Cells[TableTemplate.SPECsolvent].Value = solvent;
-			this.Rows[n - 1].Cells[TableTemplate.SPECprovider].Value = provider;
+			this.Rows[n - 1].Cells[TableTemplate.SPECwavelength].Value = wave;
 			this.Rows[n - 1].Cells[TableTemplate.SPECtype].Value = type;
-			this.Rows[n - 1].Cells[TableTemplate.SPECconc].Value = conc;
+			this.Rows[n - 1].Cells[TableTemplate.SPECepsilonOrQY].Value = EorQYvalue;
 			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Style.ForeColor = color;
 			int ch = 'A';
 			for(int i = 0; i < n; i++)
 			{
 				this.Rows[i].HeaderCell.Value = "Remove "+ (char)(i+ch);
-				this.Rows[i].Cells[TableTemplate.SPECsymbol].Value = "List";
+				this.Rows[i].Cells[TableTemplate.SPECdata].Value = "List";
 			}
             // A 1x1 bitmap gives a Graphics to measure text with; the header is made twice the
             // width of "Remove" so the letter suffix fits.
@@ -300,19 +300,19 @@ namespace PhotoChemCAD
 		/// <summary>
 		/// Same as the overload above without the concentration and solvent cells.
 		/// </summary>
-		public void PopulateDataFile(string datafile, string type, Color color, string provider) 
+		public void PopulateDataFile(string datafile, string type, Color color, string wave) 
 		{
 			this.Rows.Add();
 			int n = this.RowCount;
 			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Value = datafile;
-			this.Rows[n - 1].Cells[TableTemplate.SPECprovider].Value = provider;
+			this.Rows[n - 1].Cells[TableTemplate.SPECwavelength].Value = wave;
 			this.Rows[n - 1].Cells[TableTemplate.SPECtype].Value = type;
 			this.Rows[n - 1].Cells[TableTemplate.SPECcompound].Style.ForeColor = color;
 			int ch = 'A';
 			for(int i = 0; i < n; i++)
 			{
 				this.Rows[i].HeaderCell.Value = "Remove "+ (char)(i+ch);
-				this.Rows[i].Cells[TableTemplate.SPECsymbol].Value = "List";
+				this.Rows[i].Cells[TableTemplate.SPECdata].Value = "List";
 			}
             using (Bitmap bitmap = new Bitmap(1, 1))
             using (Graphics graphics = Graphics.FromImage(bitmap))

@@ -317,12 +317,12 @@ namespace PhotoChemCAD
                 return;
             }
             myData.AddSpecToSpectrumList(spec, new Point(-1, -1), -1, datafile);
-            string maxcol = "";
+            string maxwavelength = "";
             if (spec.DataType == "Abs")
             {
-                maxcol = spec.fWavelength.ToString();
+                maxwavelength = spec.fWavelength.ToString();
             }
-            mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxcol);
+            mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxwavelength);
             myData.CalculateRanges();
             myChartPlot.ReDraw();
         }
@@ -330,12 +330,12 @@ namespace PhotoChemCAD
         public void AddToSelectedSpecForm(string datafile, Spectrum spec)
         {
 
-            string maxcol = "";
+            string maxwavelength = "";
             if (spec.DataType == "Abs")
             {
-                maxcol = spec.fWavelength.ToString();
+                maxwavelength = spec.fWavelength.ToString();
             }
-            mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxcol);
+            mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxwavelength);
             myData.CalculateRanges();
             myChartPlot.ReDraw();
         }
@@ -645,8 +645,8 @@ namespace PhotoChemCAD
                 retspec.myColor = myData.GetNextColor();
                 retspec.cName = datafile;
                 myData.AddSpecToSpectrumList(retspec, new Point(-1, -1), -1, datafile);
-                string maxcol = "";
-                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxcol);
+                string maxwavelength = "";
+                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxwavelength);
                 myData.CalculateRanges();
                 myChartPlot.ReDraw();
                   
@@ -679,8 +679,8 @@ namespace PhotoChemCAD
                 retspec.myColor = myData.GetNextColor();
                 retspec.cName = datafile;
                 myData.AddSpecToSpectrumList(retspec, new Point(-1, -1), -1, datafile);
-                string maxcol = "";
-                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxcol);
+                string maxwavelength = "";
+                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxwavelength);
                 myData.CalculateRanges();
                 myChartPlot.ReDraw();
 
@@ -711,8 +711,8 @@ namespace PhotoChemCAD
                 retspec.myColor = myData.GetNextColor();
                 retspec.cName = datafile;
                 myData.AddSpecToSpectrumList(retspec, new Point(-1, -1), -1, datafile);
-                string maxcol = "";
-                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxcol);
+                string maxwavelength = "";
+                mySelectedSpec.AddToSelectedSpecForm(datafile, retspec.DataType, retspec.myColor, maxwavelength);
                 myData.CalculateRanges();
                 myChartPlot.ReDraw();
 
@@ -834,8 +834,8 @@ namespace PhotoChemCAD
                 }
                 myData.AddSpecToSpectrumList(newspec, new Point(-1, -1), -1, datafile);
 
-                string maxcol = "";
-                mySelectedSpec.AddToSelectedSpecForm(datafile, newspec.DataType, newspec.myColor, maxcol);
+                string maxwavelength = "";
+                mySelectedSpec.AddToSelectedSpecForm(datafile, newspec.DataType, newspec.myColor, maxwavelength);
                 myData.CalculateRanges();
                 Redraw();
             }
@@ -1051,14 +1051,14 @@ namespace PhotoChemCAD
 
                     myData.AddSpecToSpectrumList(newspec, new Point(-1, -1), -1, datafile);
 
-                    string maxcol = "";
+                    string maxwavelength = "";
                     if (newspec.DataType == "Abs")
                     {
-                        maxcol = newspec.fWavelength.ToString();
+                        maxwavelength = newspec.fWavelength.ToString();
                     }
                     // Solvent and epsilon stay empty or 0 when the epsilon calculation fails
                     // early.
-                    mySelectedSpec.AddToSelectedSpecForm(solvent, newspec.DataType, newspec.myColor, maxcol, specAveEpsilion.ToString(), datafile);
+                    mySelectedSpec.AddToSelectedSpecForm(solvent, newspec.DataType, newspec.myColor, maxwavelength, specAveEpsilion.ToString(), datafile);
                     
                     myData.CalculateRanges();
                     myChartPlot.ReDraw();
@@ -1177,8 +1177,8 @@ namespace PhotoChemCAD
                     newSpec.fQuantumYield = et.newTotalQY;
                     myData.AddSpecToSpectrumList(newSpec,new Point(-1,-1),-1, specName);
 
-                    string maxcol = "";
-                    mySelectedSpec.AddToSelectedSpecForm(specName, newSpec.DataType, newSpec.myColor, maxcol);
+                    string maxwavelength = "";
+                    mySelectedSpec.AddToSelectedSpecForm(specName, newSpec.DataType, newSpec.myColor, maxwavelength);
 
                     // As in the MCA path, the appended entry makes the residual take the first
                     // selected row minus the new fit.
@@ -1499,16 +1499,16 @@ namespace PhotoChemCAD
                 newSpec.myColor = myData.GetNextColor();
 
                 myData.AddSpecToSpectrumList(newSpec, new Point(-1, -1), -1, newSpec.cName);
-                string maxcol = "";
+                string maxwavelength = "";
 
-                mySelectedSpec.AddToSelectedSpecForm(newSpec.cName, newSpec.DataType, newSpec.myColor, maxcol);
+                mySelectedSpec.AddToSelectedSpecForm(newSpec.cName, newSpec.DataType, newSpec.myColor, maxwavelength);
                 // Appends the row of the newly added fit so that computeResidualspectrum, which
                 // takes the first and last entries, subtracts it from the composite.
                 retlist.Add(myData.SelectedSpectra.Count - 1);
                 Spectrum resSpec = computeResidualspectrum(symbolList, retlist);
                 resSpec.DataType = myData.SelectedSpectra[retlist[0]].DataType;
                 myData.AddSpecToSpectrumList(resSpec, new Point(-1, -1), -1, resSpec.cName);
-                mySelectedSpec.AddToSelectedSpecForm(resSpec.cName, resSpec.DataType, resSpec.myColor, maxcol);
+                mySelectedSpec.AddToSelectedSpecForm(resSpec.cName, resSpec.DataType, resSpec.myColor, maxwavelength);
 
                 string res = "";
 
@@ -1726,12 +1726,12 @@ namespace PhotoChemCAD
         {
             spec.myColor = myData.GetNextColor();
                 myData.AddSpecToSpectrumList(spec, new Point(-1, -1), -1, datafile);
-                string maxcol = "";
+                string maxwavelength = "";
                 if (spec.DataType == "Abs")
                 {
-                    maxcol = spec.fWavelength.ToString();
+                    maxwavelength = spec.fWavelength.ToString();
                 }
-                mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxcol);
+                mySelectedSpec.AddToSelectedSpecForm(datafile, spec.DataType, spec.myColor, maxwavelength);
                 myData.CalculateRanges();
                 myChartPlot.ReDraw();
         }

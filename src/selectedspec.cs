@@ -43,9 +43,9 @@ namespace PhotoChemCAD
         {
             dataGridView1.SetReadOnly() ;
         }
-        public void AddToSelectedSpecForm(string datafile, string type, Color color, string provider)
+        public void AddToSelectedSpecForm(string datafile, string type, Color color, string wave)
         {
-            dataGridView1.PopulateDataFile(datafile, type, color, provider);
+            dataGridView1.PopulateDataFile(datafile, type, color, wave);
         }
         public void AddToSelectedSpecForm(string solvent, string type, Color color,
                                      string wave, string EorQYvalue, string name)
@@ -183,7 +183,7 @@ namespace PhotoChemCAD
 	            MainForm.myData.bClickedListdata = false;
 	            MainForm.SetClickStatus(e.RowIndex, true);
 	        }
-	        else if ( e.ColumnIndex == TableTemplate.SPECsymbol )
+	        else if ( e.ColumnIndex == TableTemplate.SPECdata )
 	        {
 	            // Click status is reset only when the current spectrum changes, but the data list
 	            // is refreshed on every click.
