@@ -53,7 +53,7 @@ namespace PhotoChemCAD
         {
             string product = unit;
             double coefficient = 1;
-            string cChar, cNum;
+            string numeratorDigits, denominatorDigits;
             string chDenominator = "";
             string chInUnit = "";
             string opSign = "";
@@ -97,19 +97,19 @@ namespace PhotoChemCAD
                 }
                 if (IsNum(ch))
                 {
-                    cChar = ch;
-                    cNum = "";
+                    numeratorDigits = ch;
+                    denominatorDigits = "";
                     while (j < product.Length)
                     {
                         if (IsNum(Mid(product, j + 1, 1)))
                         {
                             j = j + 1;
-                            cChar = cChar + Mid(product, j, 1);
+                            numeratorDigits = numeratorDigits + Mid(product, j, 1);
                         }
                         else if (Mid(product, j + 1, 1) == ".")
                         {
                             j = j + 1;
-                            cChar = cChar + Mid(product, j, 1);
+                            numeratorDigits = numeratorDigits + Mid(product, j, 1);
                         }
                         else if (Mid(product, j + 1, 1) == "/")
                         {
@@ -128,12 +128,12 @@ namespace PhotoChemCAD
                         if (IsNum(Mid(product, j + 1, 1)))
                         {
                             j = j + 1;
-                            cNum = cNum + Mid(product, j, 1);
+                            denominatorDigits = denominatorDigits + Mid(product, j, 1);
                         }
                         else if (Mid(product, j + 1, 1) == ".")
                         {
                             j = j + 1;
-                            cNum = cNum +  Mid(product, j, 1);
+                            denominatorDigits = denominatorDigits +  Mid(product, j, 1);
                         }
                         else
                         {
@@ -143,12 +143,12 @@ namespace PhotoChemCAD
 
 
                     // If nothing follows the '/', the numerator alone becomes the coefficient.
-                    coefficient = double.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-                    if (chDenominator == "/" && cNum.Length > 0)
+                    coefficient = double.Parse(numeratorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    if (chDenominator == "/" && denominatorDigits.Length > 0)
                     {
                         // This path needs an integer numerator. "1.5/2" would make int.Parse
                         // throw.
-                        coefficient = int.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / double.Parse(cNum, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        coefficient = int.Parse(numeratorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / double.Parse(denominatorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                     }
                     
                 }
@@ -172,7 +172,7 @@ namespace PhotoChemCAD
             string product = unit;
             double coefficient = 1;
             int sign = 1;
-            string cChar, cNum;
+            string numeratorDigits, denominatorDigits;
             string chDenominator = "";
 
             string chInUnit = "";
@@ -218,19 +218,19 @@ namespace PhotoChemCAD
                 }
                 if (IsNum(ch))
                 {
-                    cChar = ch;
-                    cNum = "";
+                    numeratorDigits = ch;
+                    denominatorDigits = "";
                     while (j < product.Length)
                     {
                         if (IsNum(Mid(product, j + 1, 1)))
                         {
                             j = j + 1;
-                            cChar = cChar + Mid(product, j, 1);
+                            numeratorDigits = numeratorDigits + Mid(product, j, 1);
                         }
                         else if (Mid(product, j + 1, 1) == ".")
                         {
                             j = j + 1;
-                            cChar = cChar + Mid(product, j, 1);
+                            numeratorDigits = numeratorDigits + Mid(product, j, 1);
                         }
                         else if (Mid(product, j + 1, 1) == "/")
                         {
@@ -249,7 +249,7 @@ namespace PhotoChemCAD
                         if (IsNum(Mid(product, j + 1, 1)))
                         {
                             j = j + 1;
-                            cNum = cNum + Mid(product, j, 1);
+                            denominatorDigits = denominatorDigits + Mid(product, j, 1);
                         }
                         else
                         {
@@ -258,10 +258,10 @@ namespace PhotoChemCAD
                     }
 
 
-                    coefficient = double.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-                    if (chDenominator == "/" && cNum.Length > 0)
+                    coefficient = double.Parse(numeratorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                    if (chDenominator == "/" && denominatorDigits.Length > 0)
                     {
-                        coefficient = int.Parse(cChar, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / double.Parse(cNum, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        coefficient = int.Parse(numeratorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / double.Parse(denominatorDigits, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                     }
                     
                 }
